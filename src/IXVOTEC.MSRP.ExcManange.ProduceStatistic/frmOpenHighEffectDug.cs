@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using IXVOTEC.MSRP.SystemConfig;
-using IXVOTEC.MSRP.MSRPCommonLib;
 using FlexCell;
 using IXVOTEC.MSRP;
 using IXVOTEC.MSRP.ZipName;

@@ -5,14 +5,10 @@ using System.Data;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using System.IO;
-using IXVOTEC.MSRP.ExcManange.WorkAreaLib;
-using IXVOTEC.MSRP.ExcManange.SysDicLib;
-using IXVOTEC.MSRP.DataManageLib;
 using System.Data.SqlClient;
 using IXVOTEC.MSRP.SystemConfig;
 using IXVOTEC.MSRP.ZipName;
 using IXVOTEC.MSRP.CommonLib;
-using IXVOTEC.MSRP.MetaData;
 
 namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
 {
