@@ -101,7 +101,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
 
                 strSql_Update = "Update " + TableName + " Set " +
                     "WkSctnName=@WkSctnName,DugTeamName=@DugTeamName,WorkPlace=@WorkPlace,ForecastContent=@ForecastContent,MainMeasure=@MainMeasure,ForecastDateTime=@ForecastDateTime,DateTime=@DateTime" +
-                    " Where  WorkPlace=@WorkPlace";
+                    " Where  WorkPlace=@WorkPlace And DateTime=@DateTime";
                 int Result = -1;
                 using (SqlConnection RoleSqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {

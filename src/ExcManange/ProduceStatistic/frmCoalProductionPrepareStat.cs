@@ -538,21 +538,21 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         rowString = this.grdPropRepare.Cell(j, 14).Text;
                         double.TryParse(rowString, out rowResult);
                         cps.MeetWidth = Convert.ToSingle(rowResult);
-                        rowString = this.grdPropRepare.Cell(j, 14).Text;
-                        double.TryParse(rowString, out rowResult);
-                        cps.MeetHeight = Convert.ToSingle(rowResult);
                         rowString = this.grdPropRepare.Cell(j, 15).Text;
                         double.TryParse(rowString, out rowResult);
-                        cps.MeetMonthAdv = Convert.ToSingle(rowResult);
+                        cps.MeetHeight = Convert.ToSingle(rowResult);
                         rowString = this.grdPropRepare.Cell(j, 16).Text;
                         double.TryParse(rowString, out rowResult);
-                        cps.MeetMonthHead = Convert.ToInt32(rowResult);
+                        cps.MeetMonthAdv = Convert.ToSingle(rowResult);
                         rowString = this.grdPropRepare.Cell(j, 17).Text;
                         double.TryParse(rowString, out rowResult);
+                        cps.MeetMonthHead = Convert.ToInt32(rowResult);
+                        rowString = this.grdPropRepare.Cell(j, 18).Text;
+                        double.TryParse(rowString, out rowResult);
                         cps.MeetRemain = Convert.ToSingle(rowResult);
-                        cps.MeetTunRemain = this.grdPropRepare.Cell(j, 18).Text;
-                        cps.MeetPlanCoal = this.grdPropRepare.Cell(j, 19).Text;
-                        cps.MeetRemark = this.grdPropRepare.Cell(j, 20).Text;
+                        cps.MeetTunRemain = this.grdPropRepare.Cell(j, 19).Text;
+                        cps.MeetPlanCoal = this.grdPropRepare.Cell(j, 20).Text;
+                        cps.MeetRemark = this.grdPropRepare.Cell(j, 21).Text;
                         cps.DateTime = this.m_SaveDateTime;
                         cps.ReportCode = this.m_StatReportCodeStartLabel + this.m_SaveDateTime;
                         cps.SaveToDB();
@@ -590,7 +590,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     nws.MonthAdvance = Convert.ToSingle(rowResult);
                     rowString = this.grdPropRepare.Cell(j, 19).Text;
                     int.TryParse(rowString, out rowCount);
-                    nws.MonthAdvance = rowCount;
+                    nws.MonthHead = rowCount;
                     nws.StartWork = this.grdPropRepare.Cell(j, 20).Text;
                     nws.Remark = this.grdPropRepare.Cell(j, 21).Text;
                     nws.SaveToDB();
@@ -616,7 +616,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     cpps.ReportCode = reportCode;
                     cpps.TableDateTime = this.m_SaveDateTime;
                     int totalRows = this.m_NextIndex + this.m_SecondFaceRows + 1;
-                    cpps.TablePerson = this.grdPropRepare.Cell(11, 2).Text;
+                    cpps.TablePerson = this.grdPropRepare.Cell(this.grdPropRepare.Rows - 1, 2).Text;
 
                     string saveFileName = this.m_SaveFileName + this.m_SaveDateTime + ".xml";
                     string saveFileFullName = AppDomain.CurrentDomain.BaseDirectory + @"SaveWorkStat\" + saveFileName;
@@ -1021,7 +1021,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",3)数据格式不对";
+                        string str = @"单元格(" + j + @",3)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1035,7 +1035,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",4)数据格式不对";
+                        string str = @"单元格(" + j + @",4)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1049,7 +1049,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",5)数据格式不对";
+                        string str = @"单元格(" + j + @",5)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1063,7 +1063,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",6)数据格式不对";
+                        string str = @"单元格(" + j + @",6)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1077,7 +1077,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",7)数据格式不对";
+                        string str = @"单元格(" + j + @",7)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1091,7 +1091,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",8)数据格式不对";
+                        string str = @"单元格(" + j + @",8)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1105,7 +1105,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",9)数据格式不对";
+                        string str = @"单元格(" + j + @",9)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1119,7 +1119,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",10)数据格式不对";
+                        string str = @"单元格(" + j + @",10)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1133,7 +1133,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",13)数据格式不对";
+                        string str = @"单元格(" + j + @",13)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1147,7 +1147,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",14)数据格式不对";
+                        string str = @"单元格(" + j + @",14)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1161,7 +1161,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",15)数据格式不对";
+                        string str = @"单元格(" + j + @",15)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1175,7 +1175,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",16)数据格式不对";
+                        string str = @"单元格(" + j + @",16)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1189,7 +1189,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",17)数据格式不对";
+                        string str = @"单元格(" + j + @",17)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }
@@ -1205,7 +1205,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     catch
                     {
-                        string str = @"单元格(" + this.m_NextIndex + @",19)数据格式不对";
+                        string str = @"单元格(" + j + @",19)数据格式不对";
                         MessageBox.Show(str, "数据格式不对！", MessageBoxButtons.OK);
                         return false;
                     }

@@ -117,7 +117,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             {
                 string layerFullName = ZipClassName.GetLayerFullName(EnumLayerName.tunelface);
                 string cmdText = "Insert into " + layerFullName + " (WkSctnName,CoalFaceName,TeamCout,TunType,DugTeamName,WorkPlace,DateTime) Values(@WkSctnName,@CoalFaceName,@TeamCout,@TunType,@DugTeamName,@WorkPlace,@DateTime)";
-                string str3 = "Update " + layerFullName + " Set WkSctnName=@WkSctnName,CoalFaceName=@CoalFaceName,TeamCout=@TeamCout,TunType=@TunType,DugTeamName=@DugTeamName,WorkPlace=@WorkPlace,DateTime=@DateTime Where WorkPlace=@WorkPlace";
+                string str3 = "Update " + layerFullName + " Set WkSctnName=@WkSctnName,CoalFaceName=@CoalFaceName,TeamCout=@TeamCout,TunType=@TunType,DugTeamName=@DugTeamName,WorkPlace=@WorkPlace,DateTime=@DateTime Where WorkPlace=@WorkPlace And DateTime=@DateTime";
                 int num = -1;
                 using (SqlConnection connection = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
