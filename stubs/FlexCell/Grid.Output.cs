@@ -1,6 +1,7 @@
 // Stand-in for the FlexCell grid control: export to an Excel 97-2003 file (through NPOI) and
 // printing through System.Drawing.Printing, written from ProduceStatistic's callers only.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -76,43 +77,46 @@ namespace FlexCell
             PrintDocument pDocument = new PrintDocument();
             pDocument.DocumentName = FindForm() == null ? Name : FindForm().Text;
             if (m_PageSettings != null) pDocument.DefaultPageSettings = (PageSettings)m_PageSettings.Clone();
-            int pNextRow = 1;
-            pDocument.BeginPrint += delegate { pNextRow = 1; };
+            int pPage = 0;
+            pDocument.BeginPrint += delegate { pPage = 0; };
             pDocument.PrintPage += delegate (object sender, PrintPageEventArgs e)
             {
-                pNextRow = PrintRows(e.Graphics, e.MarginBounds, pNextRow);
-                e.HasMorePages = pNextRow < Rows;
+                // 页面按行分段、每段再按列分段，依次打印
+                Rectangle pBounds = e.MarginBounds;
+                List<int> pColStarts = new List<int>();
+                for (int j = 1, pWidth = pBounds.Width; j < Cols; pWidth += m_ColWidths[j], j++)
+                {
+                    if (pWidth + m_ColWidths[j] > pBounds.Width) { pColStarts.Add(j); pWidth = 0; }
+                }
+                int pPageRows = Math.Max(1, pBounds.Height / m_RowHeight);
+                int pBand = pPage % pColStarts.Count;
+                int pFirstRow = 1 + pPage / pColStarts.Count * pPageRows;
+                int pLastCol = (pBand + 1 < pColStarts.Count ? pColStarts[pBand + 1] : Cols) - 1;
+                PrintBlock(e.Graphics, pBounds, pFirstRow, Math.Min(Rows - 1, pFirstRow + pPageRows - 1), pColStarts[pBand], pLastCol);
+                pPage++;
+                e.HasMorePages = pPage < ((Rows - 2) / pPageRows + 1) * pColStarts.Count;
             };
             return pDocument;
         }
 
         /// <summary>
-        /// 从 pFirstRow 行起打印一页，宽度按页宽缩放，返回下一页的首行
+        /// 打印一页：表格线、合并单元格与按对齐方式放置的文本
         /// </summary>
-        private int PrintRows(Graphics pGraphics, Rectangle pBounds, int pFirstRow)
+        private void PrintBlock(Graphics pGraphics, Rectangle pBounds, int pFirstRow, int pLastRow, int pFirstCol, int pLastCol)
         {
-            int pSheetLeft = ColLeft(1);
-            float pScale = Math.Min(1f, pBounds.Width / (float)Math.Max(ColLeft(Cols) - pSheetLeft, 1));
-            int pPageRows = Math.Max(1, (int)(pBounds.Height / (m_RowHeight * pScale)));
-            int pLastRow = Math.Min(Rows - 1, pFirstRow + pPageRows - 1);
-            pGraphics.TranslateTransform(pBounds.Left, pBounds.Top);
-            pGraphics.ScaleTransform(pScale, pScale);
             for (int i = pFirstRow; i <= pLastRow; i++)
             {
-                for (int j = 1; j < Cols; j++)
+                for (int j = pFirstCol; j <= pLastCol; j++)
                 {
                     Range pMerge = MergeOf(i, j);
-                    int pTop = pMerge == null ? i : Math.Max(pMerge.FirstRow, pFirstRow);
-                    if (pMerge != null && (pTop != i || pMerge.FirstCol != j)) continue;
-                    Rectangle pRect = pMerge == null ? SheetRect(i, j, i, j) : SheetRect(pTop, j, Math.Min(pMerge.LastRow, pLastRow), pMerge.LastCol);
-                    pRect.Offset(-pSheetLeft, -pFirstRow * m_RowHeight);
+                    if (pMerge != null && (Math.Max(pMerge.FirstRow, pFirstRow) != i || Math.Max(pMerge.FirstCol, pFirstCol) != j)) continue;
+                    Rectangle pRect = pMerge == null ? SheetRect(i, j, i, j) : SheetRect(i, j, Math.Min(pMerge.LastRow, pLastRow), Math.Min(pMerge.LastCol, pLastCol));
+                    pRect.Offset(pBounds.Left - ColLeft(pFirstCol), pBounds.Top - pFirstRow * m_RowHeight);
                     pGraphics.DrawRectangle(Pens.Black, pRect);
-                    CellData pData = pMerge == null ? m_Cells[i][j] : m_Cells[pMerge.FirstRow][j];
+                    CellData pData = pMerge == null ? m_Cells[i][j] : m_Cells[pMerge.FirstRow][pMerge.FirstCol];
                     DrawText(pGraphics, pData.Text, CellFont, pRect, pData.Alignment);
                 }
             }
-            pGraphics.ResetTransform();
-            return pLastRow + 1;
         }
     }
 }

@@ -317,15 +317,14 @@ namespace FlexCell
         internal static void DrawText(Graphics pGraphics, string pText, Font pFont, Rectangle pRect, AlignmentEnum pAlignment)
         {
             if (string.IsNullOrEmpty(pText)) return;
-            using (StringFormat pFormat = new StringFormat())
-            {
-                double pNumber;
-                bool pIsNumber = double.TryParse(pText, NumberStyles.Float, CultureInfo.CurrentCulture, out pNumber);
-                pFormat.Alignment = pAlignment == AlignmentEnum.CenterCenter ? StringAlignment.Center : (pIsNumber ? StringAlignment.Far : StringAlignment.Near);
-                pFormat.LineAlignment = StringAlignment.Center;
-                RectangleF pInner = new RectangleF(pRect.X + 2, pRect.Y + 1, pRect.Width - 4, pRect.Height - 2);
-                pGraphics.DrawString(pText, pFont, Brushes.Black, pInner, pFormat);
-            }
+            // 按点而非按矩形绘制：libgdiplus 在打印时不画出按矩形排版的文本
+            double pNumber;
+            bool pIsNumber = double.TryParse(pText, NumberStyles.Float, CultureInfo.CurrentCulture, out pNumber);
+            SizeF pSize = pGraphics.MeasureString(pText, pFont);
+            float pX = pRect.X + 2;
+            if (pAlignment == AlignmentEnum.CenterCenter) pX = pRect.X + (pRect.Width - pSize.Width) / 2;
+            else if (pIsNumber) pX = pRect.Right - 2 - pSize.Width;
+            pGraphics.DrawString(pText, pFont, Brushes.Black, pX, pRect.Y + (pRect.Height - pSize.Height) / 2);
         }
 
         /// <summary>
