@@ -104,6 +104,8 @@ namespace FlexCell
         /// </summary>
         private void PrintBlock(Graphics pGraphics, Rectangle pBounds, int pFirstRow, int pLastRow, int pFirstCol, int pLastCol)
         {
+            // 以磅为单位绘制（libgdiplus 打印时文本按磅定位），表格的 1/100 英寸尺寸乘以 0.72
+            pGraphics.PageUnit = GraphicsUnit.Point;
             for (int i = pFirstRow; i <= pLastRow; i++)
             {
                 for (int j = pFirstCol; j <= pLastCol; j++)
@@ -112,9 +114,10 @@ namespace FlexCell
                     if (pMerge != null && (Math.Max(pMerge.FirstRow, pFirstRow) != i || Math.Max(pMerge.FirstCol, pFirstCol) != j)) continue;
                     Rectangle pRect = pMerge == null ? SheetRect(i, j, i, j) : SheetRect(i, j, Math.Min(pMerge.LastRow, pLastRow), Math.Min(pMerge.LastCol, pLastCol));
                     pRect.Offset(pBounds.Left - ColLeft(pFirstCol), pBounds.Top - pFirstRow * m_RowHeight);
-                    pGraphics.DrawRectangle(Pens.Black, pRect);
+                    RectangleF pPoints = new RectangleF(pRect.X * 0.72f, pRect.Y * 0.72f, pRect.Width * 0.72f, pRect.Height * 0.72f);
+                    pGraphics.DrawRectangle(Pens.Black, pPoints.X, pPoints.Y, pPoints.Width, pPoints.Height);
                     CellData pData = pMerge == null ? m_Cells[i][j] : m_Cells[pMerge.FirstRow][pMerge.FirstCol];
-                    DrawText(pGraphics, pData.Text, CellFont, pRect, pData.Alignment);
+                    DrawText(pGraphics, pData.Text, CellFont, pPoints, pData.Alignment);
                 }
             }
         }

@@ -104,7 +104,7 @@ namespace FlexCell
         /// <summary>
         /// 单元格的默认字体
         /// </summary>
-        public Font DefaultFont { get; set; }
+        public new Font DefaultFont { get; set; }
 
         private Font CellFont
         {
@@ -314,7 +314,7 @@ namespace FlexCell
             return pRect;
         }
 
-        internal static void DrawText(Graphics pGraphics, string pText, Font pFont, Rectangle pRect, AlignmentEnum pAlignment)
+        internal static void DrawText(Graphics pGraphics, string pText, Font pFont, RectangleF pRect, AlignmentEnum pAlignment)
         {
             if (string.IsNullOrEmpty(pText)) return;
             // 按点而非按矩形绘制：libgdiplus 在打印时不画出按矩形排版的文本
