@@ -92,7 +92,8 @@ namespace FlexCell
                 int pBand = pPage % pColStarts.Count;
                 int pFirstRow = 1 + pPage / pColStarts.Count * pPageRows;
                 int pLastCol = (pBand + 1 < pColStarts.Count ? pColStarts[pBand + 1] : Cols) - 1;
-                PrintBlock(e.Graphics, pBounds, pFirstRow, Math.Min(Rows - 1, pFirstRow + pPageRows - 1), pColStarts[pBand], pLastCol);
+                bool pPreview = pDocument.PrintController != null && pDocument.PrintController.IsPreview;
+                PrintBlock(e.Graphics, pPreview, pBounds, pFirstRow, Math.Min(Rows - 1, pFirstRow + pPageRows - 1), pColStarts[pBand], pLastCol);
                 pPage++;
                 e.HasMorePages = pPage < ((Rows - 2) / pPageRows + 1) * pColStarts.Count;
             };
@@ -102,10 +103,11 @@ namespace FlexCell
         /// <summary>
         /// 打印一页：表格线、合并单元格与按对齐方式放置的文本
         /// </summary>
-        private void PrintBlock(Graphics pGraphics, Rectangle pBounds, int pFirstRow, int pLastRow, int pFirstCol, int pLastCol)
+        private void PrintBlock(Graphics pGraphics, bool pPreview, Rectangle pBounds, int pFirstRow, int pLastRow, int pFirstCol, int pLastCol)
         {
-            // 以磅为单位绘制（libgdiplus 打印时文本按磅定位），表格的 1/100 英寸尺寸乘以 0.72
-            pGraphics.PageUnit = GraphicsUnit.Point;
+            // libgdiplus 按设备自身的单位放置文本：打印时为磅，预览的位图为 1/100 英寸；表格线也用同样的单位
+            float pScale = pPreview ? 1f : 0.72f;
+            pGraphics.PageUnit = pPreview ? GraphicsUnit.Display : GraphicsUnit.Point;
             for (int i = pFirstRow; i <= pLastRow; i++)
             {
                 for (int j = pFirstCol; j <= pLastCol; j++)
@@ -114,7 +116,7 @@ namespace FlexCell
                     if (pMerge != null && (Math.Max(pMerge.FirstRow, pFirstRow) != i || Math.Max(pMerge.FirstCol, pFirstCol) != j)) continue;
                     Rectangle pRect = pMerge == null ? SheetRect(i, j, i, j) : SheetRect(i, j, Math.Min(pMerge.LastRow, pLastRow), Math.Min(pMerge.LastCol, pLastCol));
                     pRect.Offset(pBounds.Left - ColLeft(pFirstCol), pBounds.Top - pFirstRow * m_RowHeight);
-                    RectangleF pPoints = new RectangleF(pRect.X * 0.72f, pRect.Y * 0.72f, pRect.Width * 0.72f, pRect.Height * 0.72f);
+                    RectangleF pPoints = new RectangleF(pRect.X * pScale, pRect.Y * pScale, pRect.Width * pScale, pRect.Height * pScale);
                     pGraphics.DrawRectangle(Pens.Black, pPoints.X, pPoints.Y, pPoints.Width, pPoints.Height);
                     CellData pData = pMerge == null ? m_Cells[i][j] : m_Cells[pMerge.FirstRow][pMerge.FirstCol];
                     DrawText(pGraphics, pData.Text, CellFont, pPoints, pData.Alignment);
