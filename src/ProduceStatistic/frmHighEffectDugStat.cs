@@ -176,7 +176,8 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         /// </summary>
         private bool ChecWorkStatIsExsit(string pDugFaceName)
         {
-            return Exists(EnumLayerName.SDKGDMQHEDugTeamWorkStat, "WorkPlace=@WorkPlace And DateTime=@DateTime", "@WorkPlace", pDugFaceName);
+            string pLayerName = ZipClassName.GetLayerFullName(EnumLayerName.SDKGDMQHEDugTeamWorkStat);
+            return Exists(@"Select WorkPlace From " + pLayerName + @" Where WorkPlace=@Value And DateTime=@DateTime", pDugFaceName);
         }
 
         /// <summary>
@@ -184,19 +185,22 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         /// </summary>
         private bool CheckStatReportIsExsit(string pReportCode)
         {
-            return Exists(EnumLayerName.HighEffectDugStatReport, "ReportCode=@ReportCode", "@ReportCode", pReportCode);
+            string pLayerName = ZipClassName.GetLayerFullName(EnumLayerName.HighEffectDugStatReport);
+            return Exists(@"Select ReportCode From " + pLayerName + @" Where ReportCode=@Value", pReportCode);
         }
 
-        private bool Exists(EnumLayerName pLayer, string pWhere, string pParameter, string pValue)
+        /// <summary>
+        /// 查询是否有记录；@Value 为要找的值，@DateTime 为本月
+        /// </summary>
+        private bool Exists(string pQuery, string pValue)
         {
             try
             {
-                string StrCmd = @"Select " + pParameter.Substring(1) + " From " + ZipClassName.GetLayerFullName(pLayer) + " Where " + pWhere;
                 using (SqlConnection conn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
                     conn.Open();
-                    SqlCommand cmd1 = new SqlCommand(StrCmd, conn);
-                    cmd1.Parameters.AddWithValue(pParameter, pValue ?? string.Empty);
+                    SqlCommand cmd1 = new SqlCommand(pQuery, conn);
+                    cmd1.Parameters.AddWithValue("@Value", pValue ?? string.Empty);
                     cmd1.Parameters.AddWithValue("@DateTime", m_SaveDateTime ?? string.Empty);
                     SqlDataReader read = cmd1.ExecuteReader();
                     return read.Read();
