@@ -65,8 +65,20 @@ namespace WeifenLuo.WinFormsUI.Docking
             pPage.Controls.Add(pContent);
             TabPages.Add(pPage);
             SelectedTab = pPage;
-            pContent.FormClosed += delegate { TabPages.Remove(pPage); pPage.Dispose(); };
+            pContent.FormClosed += delegate { RemoveDocument(pPage); };
             pContent.Show();
+        }
+
+        /// <summary>
+        /// 关闭的窗体离开它的选项卡：先把焦点与选中的选项卡移开（Mono 的 TabControl 在移除
+        /// 含焦点的选中页时还按旧序号取选中页），再移除
+        /// </summary>
+        private void RemoveDocument(TabPage pPage)
+        {
+            Focus();
+            if (SelectedTab == pPage && TabCount > 1) SelectedIndex = SelectedIndex == 0 ? 1 : SelectedIndex - 1;
+            TabPages.Remove(pPage);
+            pPage.Dispose();
         }
     }
 

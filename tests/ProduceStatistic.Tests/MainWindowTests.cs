@@ -30,5 +30,27 @@ namespace ProduceStatistic.Tests
                 Assert.True(pMain.IsDisposed);
             });
         }
+
+        [Fact]
+        public void EachFormsExitClosesOnlyItsOwnTab()
+        {
+            Harness.ResetDatabase();
+            Harness.Run(() =>
+            {
+                var pMain = Harness.ShowMain();
+                DockPanel pPanel = Harness.Find<DockPanel>(pMain).Single();
+                DockContent pOther = Harness.OpenReport(pMain, "tspItemExcMapPlane");
+                DockContent pFront = Harness.OpenReport(pMain, "tspItemExcScheme");
+                foreach (DockContent pForm in new[] { pFront, pOther })
+                {
+                    Harness.Raise(Harness.Grid(pForm), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 150, 120, 0));
+                    Harness.Click(pForm, "tspExit");
+                    Application.DoEvents();
+                    Assert.True(pForm.IsDisposed);
+                }
+                Assert.Equal(0, pPanel.TabCount);
+                Assert.True(pMain.Visible);
+            });
+        }
     }
 }
