@@ -537,6 +537,8 @@ namespace FlexCell
             }
             m_Editor.Bounds = pRect;
             m_Editor.Font = CellFont;
+            // Mono 的下拉列表只画整行放得下的项，而中文一行（取自后备字体）比字体本身高：按中文一行定行高
+            if (m_Editor == m_ComboEditor) m_ComboEditor.ItemHeight = TextRenderer.MeasureText("中文", CellFont).Height + 2;
             m_Editor.Visible = true;
             m_Editor.Focus();
             if (m_Editor == m_TextEditor) m_TextEditor.SelectionStart = m_TextEditor.Text.Length;
