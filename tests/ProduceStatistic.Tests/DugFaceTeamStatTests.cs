@@ -49,6 +49,28 @@ namespace ProduceStatistic.Tests
         }
 
         [Fact]
+        public void TheCommandBoxAddsRowsOnlyInsideTheDataRows()
+        {
+            Harness.ResetDatabase();
+            Harness.Run(() =>
+            {
+                var pForm = Harness.OpenReport(Harness.ShowMain(), "tspDugTeamStat");
+                var pGrid = Harness.Grid(pForm);
+                var pCommand = Harness.Field<ToolStripComboBox>(pForm, "tspCommand");
+                int pRows = pGrid.Rows;
+                pGrid.Cell(6, 1).SetFocus();
+                pCommand.SelectedIndex = 0;
+                Assert.Equal(pRows + 1, pGrid.Rows);
+                Assert.Equal(new[] { "1201运输巷", "", "1202回风巷", "2101切眼" }, Enumerable.Range(5, 4).Select(i => pGrid.Cell(i, 6).Text));
+
+                pGrid.Cell(3, 1).SetFocus();
+                string pMessage = Harness.Answer(() => pCommand.SelectedIndex = 1, Harness.Dismiss);
+                Assert.Contains("只能在行号为5与行号为8之间删除行", pMessage);
+                Assert.Equal(pRows + 1, pGrid.Rows);
+            });
+        }
+
+        [Fact]
         public void AnEmptyDugFaceStopsTheRowsWithItsMessage()
         {
             Harness.ResetDatabase();

@@ -181,7 +181,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             this.tspCommand.Name = "tspCommand";
             this.tspCommand.Size = new System.Drawing.Size(121, 25);
             this.tspCommand.Text = "单元格基本操作";
-            this.tspCommand.Click += new System.EventHandler(this.tspCommand_Click);
+            this.tspCommand.SelectedIndexChanged += new System.EventHandler(this.tspCommand_Click);
             // 
             // tspExit
             // 
