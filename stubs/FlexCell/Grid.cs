@@ -542,6 +542,7 @@ namespace FlexCell
             m_Editor.Visible = true;
             m_Editor.Focus();
             if (m_Editor == m_TextEditor) m_TextEditor.SelectionStart = m_TextEditor.Text.Length;
+            if (m_Editor == m_ComboEditor && pData.CellType == CellTypeEnum.DropDown) m_ComboEditor.SelectionStart = m_ComboEditor.Text.Length;
             if (m_Editor == m_ComboEditor && pData.CellType == CellTypeEnum.ComboBox) m_ComboEditor.DroppedDown = true;
         }
 
