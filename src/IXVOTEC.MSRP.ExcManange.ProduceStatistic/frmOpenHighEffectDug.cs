@@ -114,9 +114,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show("读取已保存的报表时出错：" + ex.Message, "打开文件", MessageBoxButtons.OK);
             }
         }
         /// <summary>

@@ -46,8 +46,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 grdDugTeamWork.Cell(1, 1).SetFocus();
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"初始化报表时出错：" + pE.Message, @"打开报表", MessageBoxButtons.OK);
             }
         }
 
@@ -67,6 +68,10 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 SqlDataReader pReader = new SqlCommand(pSql, pConn).ExecuteReader();
                 while (pReader.Read())
                 {
+                    if (pRow >= grdDugTeamWork.Rows)
+                    {
+                        grdDugTeamWork.Rows = pRow + 1;
+                    }
                     grdDugTeamWork.Cell(pRow, 1).Text = pReader.IsDBNull(1) ? string.Empty : pReader.GetString(1);
                     grdDugTeamWork.Cell(pRow, 2).Text = pReader.GetString(2);
                     grdDugTeamWork.Cell(pRow, 4).Text = pReader.GetString(0);
@@ -128,11 +133,16 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     pStat.TechniquePerson = grdDugTeamWork.Cell(i, 24).Text;
                     pStat.Remark = grdDugTeamWork.Cell(i, 25).Text;
                     pStat.DateTime = m_SaveDateTime;
-                    pStat.SaveToDB();
+                    if (!pStat.SaveToDB())
+                    {
+                        MessageBox.Show(@"保存" + pWorkPlace + @"的数据时出错！", @"保存出错", MessageBoxButtons.OK);
+                        return;
+                    }
                 }
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"保存时出错：" + pE.Message, @"保存出错", MessageBoxButtons.OK);
             }
         }
 
@@ -185,9 +195,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     return read.Read();
                 }
             }
-            catch
+            catch (Exception pE)
             {
-                return false;
+                throw new Exception(@"查询已保存的数据时出错：" + pE.Message, pE);
             }
         }
 
@@ -202,8 +212,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     grdDugTeamWork.ExportToExcel(saveFileDialog.FileName, false, false);
                 }
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"导出Excel文件时出错：" + pE.Message, @"导出出错", MessageBoxButtons.OK);
             }
         }
 

@@ -51,8 +51,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 grdHighEffectDug.Cell(1, 1).SetFocus();
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"初始化报表时出错：" + pE.Message, @"打开报表", MessageBoxButtons.OK);
             }
         }
 
@@ -72,6 +73,10 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 SqlDataReader pReader = new SqlCommand(pSql, pConn).ExecuteReader();
                 while (pReader.Read())
                 {
+                    if (pRow >= grdHighEffectDug.Rows)
+                    {
+                        grdHighEffectDug.Rows = pRow + 1;
+                    }
                     grdHighEffectDug.Cell(pRow, 1).Text = pReader.GetString(1);
                     grdHighEffectDug.Cell(pRow, 2).Text = pReader.GetString(0);
                     pRow++;
@@ -122,7 +127,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     pStat.YearTotalAdv = ToDouble(i, 14);
                     pStat.MeetTunn = grdHighEffectDug.Cell(i, 15).Text;
                     pStat.DateTime = m_SaveDateTime;
-                    pStat.SaveToDB();
+                    if (!pStat.SaveToDB())
+                    {
+                        MessageBox.Show(@"保存" + pWorkPlace + @"的数据时出错！", @"保存出错", MessageBoxButtons.OK);
+                        return;
+                    }
                 }
                 //保存统计报表
                 string pReportCode = m_StatReportCodeStartLabel + m_SaveDateTime;
@@ -138,13 +147,21 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 pReport.TablePerson = grdHighEffectDug.Cell(m_LastRows + 1, 2).Text;
                 string pFileName = m_SaveFileName + m_SaveDateTime + ".xml";
                 string pPath = AppDomain.CurrentDomain.BaseDirectory + @"SaveWorkStat\" + pFileName;
-                grdHighEffectDug.ExportToXML(pPath);
+                if (!grdHighEffectDug.ExportToXML(pPath))
+                {
+                    MessageBox.Show(@"保存文件" + pFileName + @"时出错！", @"保存出错", MessageBoxButtons.OK);
+                    return;
+                }
                 pReport.ReportContent = FileAndBoldConvert.FileToBlod(pPath);
                 pReport.FileName = pFileName;
-                pReport.SaveToDB();
+                if (!pReport.SaveToDB())
+                {
+                    MessageBox.Show(@"保存统计报表时出错！", @"保存出错", MessageBoxButtons.OK);
+                }
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"保存时出错：" + pE.Message, @"保存出错", MessageBoxButtons.OK);
             }
         }
 
@@ -206,9 +223,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     return read.Read();
                 }
             }
-            catch
+            catch (Exception pE)
             {
-                return false;
+                throw new Exception(@"查询已保存的数据时出错：" + pE.Message, pE);
             }
         }
 
@@ -223,7 +240,13 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     string pSaveWorkStatFile = AppDomain.CurrentDomain.BaseDirectory + @"SaveWorkStat\" + frm.FileNameAll;
                     if (FileAndBoldConvert.BlodToFile(frm.FileContent, pSaveWorkStatFile))
                     {
-                        grdHighEffectDug.LoadFromXML(pSaveWorkStatFile);
+                        if (!grdHighEffectDug.LoadFromXML(pSaveWorkStatFile))
+                        {
+                            MessageBox.Show(@"打开文件出错！", @"打开文件", MessageBoxButtons.OK);
+                        }
+                        //报表的行数随打开的表而定
+                        m_AllFaceRows = grdHighEffectDug.Rows - m_StartRowIndex - 2;
+                        m_LastRows = m_StartRowIndex + m_AllFaceRows;
                         m_SaveDateTime = frm.Year.ToString() + @"-" + frm.Month.ToString();
                     }
                     else
@@ -231,9 +254,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         MessageBox.Show(@"打开文件出错！", @"打开文件", MessageBoxButtons.OK);
                     }
                 }
+                frm.Dispose();
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"打开文件出错：" + pE.Message, @"打开文件", MessageBoxButtons.OK);
             }
         }
 
@@ -248,8 +273,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     grdHighEffectDug.ExportToExcel(saveFileDialog.FileName, false, false);
                 }
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"导出Excel文件时出错：" + pE.Message, @"导出出错", MessageBoxButtons.OK);
             }
         }
 

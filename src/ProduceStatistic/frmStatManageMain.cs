@@ -202,8 +202,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     _form.Show(this.dockPanel1, DockState.Document);
                 }
             }
-            catch (Exception)
+            catch (Exception pE)
             {
+                MessageBox.Show("打开窗口时出错：" + pE.Message, "打开窗口", MessageBoxButtons.OK);
             }
         }
 
@@ -224,8 +225,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     _form.Show(this.dockPanel1, DockState.Document);
                 }
             }
-            catch (Exception)
+            catch (Exception pE)
             {
+                MessageBox.Show("打开窗口时出错：" + pE.Message, "打开窗口", MessageBoxButtons.OK);
             }
         }
 
@@ -246,8 +248,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     _form.Show(this.dockPanel1, DockState.Document);
                 }
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show("打开窗口时出错：" + pE.Message, "打开窗口", MessageBoxButtons.OK);
             }
         }
 
@@ -268,8 +271,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     _form.Show(this.dockPanel1, DockState.Document);
                 }
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show("打开窗口时出错：" + pE.Message, "打开窗口", MessageBoxButtons.OK);
             }
         }
 
@@ -290,8 +294,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     _form.Show(this.dockPanel1, DockState.Document);
                 }
             }
-            catch (System.Exception)
+            catch (Exception pE)
             {
+                MessageBox.Show("打开窗口时出错：" + pE.Message, "打开窗口", MessageBoxButtons.OK);
             }
         }
 
@@ -408,6 +413,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         _addDataCmd.Parameters.Add("@ReportContent", SqlDbType.Image);
                         _addDataCmd.Parameters["@ReportContent"].Value = m_ReportContent;
                         _doNumber = _addDataCmd.ExecuteNonQuery();
+                        m_IsNew = false;
                     }
                     else
                     {
@@ -421,7 +427,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
 
                     _conn.Close();
 
-                    if (_doNumber != -1)
+                    if (_doNumber > 0)
                     {
                         return true;
                     }

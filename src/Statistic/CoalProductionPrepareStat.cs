@@ -286,14 +286,14 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     ",DateTime" +
                     ",ReportCode" +
                     ") VALUES(" +
-                    "@CoalFaceName,@FallCoalType," + m_DesignTendLeght + "," + m_CoaMonthWidth + "," + m_CoalMonthHeight + "," + m_AdvanceMonthLenght + "," + m_OutPutMonthCoal + "," +
-                    m_AdvanceYearLenght + "," + m_OutPutYearCoal + "," +
-                    m_MonthRemailTendL + "," +
+                    "@CoalFaceName,@FallCoalType,@DesignTendLeght,@CoaMonthWidth,@CoalMonthHeight,@AdvanceMonthLenght,@OutPutMonthCoal," +
+                    "@AdvanceYearLenght,@OutPutYearCoal," +
+                    "@MonthRemailTendL," +
                     "@PlanStopCoal" + "," +
-                    "@MeetFaceName" + "," + m_MeetTendLenght + "," +
-                    m_MeetWidth + "," +
-                    m_MeetHeight + "," +
-                    m_MeetMonthAdv + "," + m_MeetMonthHead + "," + m_MeetRemain + "" +
+                    "@MeetFaceName" + ",@MeetTendLenght," +
+                    "@MeetWidth," +
+                    "@MeetHeight," +
+                    "@MeetMonthAdv,@MeetMonthHead,@MeetRemain" +
                     ",@MeetTunRemain" +
                     ",@MeetPlanCoal" +
                     ",@MeetRemark" +
@@ -301,14 +301,14 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     ",@ReportCode" + ")";
 
                 string pStrUpdate = "Update " + pTable + " Set " +
-                     "CoalFaceName=@CoalFaceName,FallCoalType=@FallCoalType,DesignTendLeght=" + m_DesignTendLeght + ",CoaMonthWidth=" + m_CoaMonthWidth + ",CoalMonthHeight=" + m_CoalMonthHeight + ",AdvanceMonthLenght=" + m_AdvanceMonthLenght + ",OutPutMonthCoal=" + m_OutPutMonthCoal + "" +
-                     ",AdvanceYearLenght=" + m_AdvanceYearLenght + ",OutPutYearCoal=" + m_OutPutYearCoal + "" +
-                     ",MonthRemailTendL=" + m_MonthRemailTendL +
+                     "CoalFaceName=@CoalFaceName,FallCoalType=@FallCoalType,DesignTendLeght=@DesignTendLeght,CoaMonthWidth=@CoaMonthWidth,CoalMonthHeight=@CoalMonthHeight,AdvanceMonthLenght=@AdvanceMonthLenght,OutPutMonthCoal=@OutPutMonthCoal" +
+                     ",AdvanceYearLenght=@AdvanceYearLenght,OutPutYearCoal=@OutPutYearCoal" +
+                     ",MonthRemailTendL=@MonthRemailTendL" +
                      ",PlanStopCoal=@PlanStopCoal" +
-                     ",MeetFaceName=@MeetFaceName" + ",MeetTendLenght=" + m_MeetTendLenght +
-                     ",MeetWidth=" + m_MeetWidth +
-                     ",MeetHeight=" + m_MeetHeight +
-                     ",MeetMonthAdv=" + m_MeetMonthAdv + ",MeetMonthHead=" + m_MeetMonthHead + ",MeetRemain=" + m_MeetRemain + "" +
+                     ",MeetFaceName=@MeetFaceName" + ",MeetTendLenght=@MeetTendLenght" +
+                     ",MeetWidth=@MeetWidth" +
+                     ",MeetHeight=@MeetHeight" +
+                     ",MeetMonthAdv=@MeetMonthAdv,MeetMonthHead=@MeetMonthHead,MeetRemain=@MeetRemain" +
                      ",MeetTunRemain=@MeetTunRemain" +
                      ",MeetPlanCoal=@MeetPlanCoal" +
                     ",MeetRemark=@MeetRemark" +
@@ -324,6 +324,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         SqlCommand pCommand = new SqlCommand(pStrInsert, pConnection);
                         AddTextParameters(pCommand);
                         pieffect = pCommand.ExecuteNonQuery();
+                        m_IsNew = false;
                     }
                     else
                     {
@@ -350,7 +351,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         }
 
         /// <summary>
-        /// 添加文本参数
+        /// 添加参数
         /// </summary>
         private void AddTextParameters(SqlCommand pCommand)
         {
@@ -363,6 +364,20 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             pCommand.Parameters.AddWithValue("@MeetRemark", m_MeetRemark ?? string.Empty);
             pCommand.Parameters.AddWithValue("@DateTime", m_DateTime ?? string.Empty);
             pCommand.Parameters.AddWithValue("@ReportCode", m_ReportCode ?? string.Empty);
+            pCommand.Parameters.AddWithValue("@DesignTendLeght", m_DesignTendLeght);
+            pCommand.Parameters.AddWithValue("@CoaMonthWidth", m_CoaMonthWidth);
+            pCommand.Parameters.AddWithValue("@CoalMonthHeight", m_CoalMonthHeight);
+            pCommand.Parameters.AddWithValue("@AdvanceMonthLenght", m_AdvanceMonthLenght);
+            pCommand.Parameters.AddWithValue("@OutPutMonthCoal", m_OutPutMonthCoal);
+            pCommand.Parameters.AddWithValue("@AdvanceYearLenght", m_AdvanceYearLenght);
+            pCommand.Parameters.AddWithValue("@OutPutYearCoal", m_OutPutYearCoal);
+            pCommand.Parameters.AddWithValue("@MonthRemailTendL", m_MonthRemailTendL);
+            pCommand.Parameters.AddWithValue("@MeetTendLenght", m_MeetTendLenght);
+            pCommand.Parameters.AddWithValue("@MeetWidth", m_MeetWidth);
+            pCommand.Parameters.AddWithValue("@MeetHeight", m_MeetHeight);
+            pCommand.Parameters.AddWithValue("@MeetMonthAdv", m_MeetMonthAdv);
+            pCommand.Parameters.AddWithValue("@MeetMonthHead", m_MeetMonthHead);
+            pCommand.Parameters.AddWithValue("@MeetRemain", m_MeetRemain);
         }
     }
 }

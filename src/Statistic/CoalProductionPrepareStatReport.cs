@@ -189,13 +189,13 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     ",TablePerson,TableDateTime,FileName,MonthPlanCoal,MonthCoal" +
                     ",MonthDugCoal,MonthCoalFaceCoal,TotalPlanCoal,TotalMonthCoal,TotalDugCoal,TotalCoalFaceCoal) VALUES(" +
                     "@ReportCode," + m_Year + "," + m_Month + ",@ReportContent,@TablePerson,@TableDateTime,@FileName," +
-                    m_MonthPlanCoal+","+m_MonthCoal+","+m_MonthDugCoal+","+m_MonthCoalFaceCoal+","+
-                    m_TotalPlanCoal + "," + m_TotalMonthCoal + "," + m_TotalDugCoal + "," + m_TotalCoalFaceCoal + ")";
+                    "@MonthPlanCoal,@MonthCoal,@MonthDugCoal,@MonthCoalFaceCoal," +
+                    "@TotalPlanCoal,@TotalMonthCoal,@TotalDugCoal,@TotalCoalFaceCoal)";
 
                 string pStrUpdate = "Update " + pTable + " Set " +
                      "ReportCode=@ReportCode,Year=" + m_Year + ",Month=" + m_Month + ",ReportContent=@ReportContent,TablePerson=@TablePerson" +
-                     ",TableDateTime=@TableDateTime,FileName=@FileName" +",MonthPlanCoal=" + m_MonthPlanCoal + ",MonthCoal=" + m_MonthCoal + "" +
-                    ",MonthDugCoal=" + m_MonthDugCoal + ",MonthCoalFaceCoal=" + m_MonthCoalFaceCoal + ",TotalPlanCoal=" + m_TotalPlanCoal + ",TotalMonthCoal=" + m_TotalMonthCoal + ",TotalDugCoal=" + m_TotalDugCoal + ",TotalCoalFaceCoal=" + m_TotalCoalFaceCoal +
+                     ",TableDateTime=@TableDateTime,FileName=@FileName" +",MonthPlanCoal=@MonthPlanCoal,MonthCoal=@MonthCoal" +
+                    ",MonthDugCoal=@MonthDugCoal,MonthCoalFaceCoal=@MonthCoalFaceCoal,TotalPlanCoal=@TotalPlanCoal,TotalMonthCoal=@TotalMonthCoal,TotalDugCoal=@TotalDugCoal,TotalCoalFaceCoal=@TotalCoalFaceCoal" +
                      " " +
                      "Where ReportCode=@ReportCode";
                 string pStrConnection = MSRPBaseConfig.Instance.MSRPDBConnString;
@@ -210,6 +210,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         pCommand.Parameters["@ReportContent"].Value = m_ReportContent;
                         AddTextParameters(pCommand);
                         pieffect = pCommand.ExecuteNonQuery();
+                        m_IsNew = false;
                     }
                     else
                     {
@@ -222,7 +223,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     pConnection.Close();
 
-                    if (pieffect != -1)
+                    if (pieffect > 0)
                     {
                         return true;
                     }
@@ -242,7 +243,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         }
 
         /// <summary>
-        /// 添加文本参数
+        /// 添加参数
         /// </summary>
         private void AddTextParameters(SqlCommand pCommand)
         {
@@ -250,6 +251,14 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             pCommand.Parameters.AddWithValue("@TablePerson", m_TablePerson ?? string.Empty);
             pCommand.Parameters.AddWithValue("@TableDateTime", m_TableDateTime ?? string.Empty);
             pCommand.Parameters.AddWithValue("@FileName", m_FileName ?? string.Empty);
+            pCommand.Parameters.AddWithValue("@MonthPlanCoal", m_MonthPlanCoal);
+            pCommand.Parameters.AddWithValue("@MonthCoal", m_MonthCoal);
+            pCommand.Parameters.AddWithValue("@MonthDugCoal", m_MonthDugCoal);
+            pCommand.Parameters.AddWithValue("@MonthCoalFaceCoal", m_MonthCoalFaceCoal);
+            pCommand.Parameters.AddWithValue("@TotalPlanCoal", m_TotalPlanCoal);
+            pCommand.Parameters.AddWithValue("@TotalMonthCoal", m_TotalMonthCoal);
+            pCommand.Parameters.AddWithValue("@TotalDugCoal", m_TotalDugCoal);
+            pCommand.Parameters.AddWithValue("@TotalCoalFaceCoal", m_TotalCoalFaceCoal);
         }
     }
 }

@@ -137,6 +137,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         pCommand.Parameters["@ReportContent"].Value = m_ReportContent;
                         AddTextParameters(pCommand);
                         pieffect = pCommand.ExecuteNonQuery();
+                        m_IsNew = false;
                     }
                     else
                     {
@@ -149,7 +150,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     }
                     pConnection.Close();
 
-                    if (pieffect != -1)
+                    if (pieffect > 0)
                     {
                         return true;
                     }

@@ -78,11 +78,26 @@ namespace ProduceStatistic.Tests
             {
                 var pForm = Harness.OpenReport(Harness.ShowMain(), "tspDugTeamStat");
                 var pGrid = Harness.Grid(pForm);
+                pGrid.Cell(3, 6).Text = "十一月";
+                Assert.Contains("保存时出错", Harness.Answer(() => Harness.Click(pForm, "tspSave"), Harness.Dismiss));
                 pGrid.Cell(3, 6).Text = "2026-11";
                 pGrid.Cell(6, 6).Text = string.Empty;
                 string pMessage = Harness.Answer(() => Harness.Click(pForm, "tspSave"), Harness.Dismiss);
                 Assert.Contains("单元格(6,6)不能为空！", pMessage);
                 Assert.Empty(Harness.Query("Select WorkPlace From tunelface"));
+            });
+        }
+
+        [Fact]
+        public void MoreDugFacesThanTheTemplateHasRowsEachGetARow()
+        {
+            Harness.ResetDatabase();
+            Harness.Execute("Insert Into S_ProduceStatic_DugFace Values " + string.Join(",", Enumerable.Range(1, 60).Select(i => "('3" + i.ToString("00") + "巷','三采区','T1','',0)")));
+            Harness.Run(() =>
+            {
+                var pGrid = Harness.Grid(Harness.OpenReport(Harness.ShowMain(), "tspDugTeamStat"));
+                Assert.Equal(63, Enumerable.Range(5, 63).Select(i => pGrid.Cell(i, 6).Text).Where(s => s != string.Empty).Distinct().Count());
+                Assert.Equal("制表人：", pGrid.Cell(69, 1).Text);
             });
         }
     }

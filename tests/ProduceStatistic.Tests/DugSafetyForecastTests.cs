@@ -43,7 +43,8 @@ namespace ProduceStatistic.Tests
             Harness.ResetDatabase();
             Harness.Run(() =>
             {
-                var pForm = Harness.OpenReport(Harness.ShowMain(), "tspDugSafetyForecast");
+                var pMain = Harness.ShowMain();
+                var pForm = Harness.OpenReport(pMain, "tspDugSafetyForecast");
                 var pGrid = Harness.Grid(pForm);
                 int pRows = pGrid.Rows;
                 pGrid.Cell(3, 1).SetFocus();
@@ -62,6 +63,42 @@ namespace ProduceStatistic.Tests
                 Harness.Click(pForm, "tspSave");
                 Assert.Equal(new[] { "1201运输巷", "1202回风巷", "1203联络巷", "2101切眼" },
                     Harness.Query("Select WorkPlace From SDKGDMQSaftyForecast Order By WorkPlace"));
+
+                // 另开一张表打开这张多了一行的表，最后一行也要保存
+                var pOther = Harness.OpenReport(pMain, "tspDugSafetyForecast");
+                var pOtherGrid = Harness.Grid(pOther);
+                Harness.Answer(() => Harness.Click(pOther, "tspOpen"), DugFaceTeamStatTests.OpenFirstSheet);
+                Assert.Equal("2101切眼", pOtherGrid.Cell(11, 3).Text);
+                pOtherGrid.Cell(11, 4).Text = "揭煤";
+                Harness.Click(pOther, "tspSave");
+                Assert.Equal(new[] { "揭煤" }, Harness.Query("Select ForecastContent From SDKGDMQSaftyForecast Where WorkPlace='2101切眼'"));
+            });
+        }
+
+        [Fact]
+        public void AnEmptyPlaceOrAFailedRowStopsTheSaveWithAMessage()
+        {
+            Harness.ResetDatabase();
+            Harness.Run(() =>
+            {
+                var pForm = Harness.OpenReport(Harness.ShowMain(), "tspDugSafetyForecast");
+                var pGrid = Harness.Grid(pForm);
+                pGrid.Cell(5, 6).Text = "2026-11-05";
+                pGrid.Cell(9, 3).Text = string.Empty;
+                Assert.Contains("单元格(9,3)不能为空！", Harness.Answer(() => Harness.Click(pForm, "tspSave"), Harness.Dismiss));
+                Assert.Empty(Harness.Query("Select ReportCode From 产量统计_高产高效掘进队报表"));
+
+                pGrid.Cell(9, 3).Text = "1202回风巷";
+                Harness.Execute("Alter Table SDKGDMQSaftyForecast Rename To SaftyForecastAway");
+                try
+                {
+                    Assert.Contains("保存1201运输巷的数据时出错！", Harness.Answer(() => Harness.Click(pForm, "tspSave"), Harness.Dismiss));
+                }
+                finally
+                {
+                    Harness.Execute("Alter Table SaftyForecastAway Rename To SDKGDMQSaftyForecast");
+                }
+                Assert.Empty(Harness.Query("Select ReportCode From 产量统计_高产高效掘进队报表"));
             });
         }
     }

@@ -16,6 +16,8 @@ namespace ProduceStatistic.Tests
                 Assert.Equal(new[] { "一采区|掘进一队|1201运输巷", "一采区|掘进二队|1202回风巷", "二采区|掘进三队|2101切眼" },
                     Enumerable.Range(5, 3).Select(i => pGrid.Cell(i, 1).Text + "|" + pGrid.Cell(i, 2).Text + "|" + pGrid.Cell(i, 4).Text).OrderBy(s => s));
                 int pRow = Enumerable.Range(5, 3).Single(i => pGrid.Cell(i, 4).Text == "1201运输巷");
+                pGrid.Cell(3, 6).Text = "十一月";
+                Assert.Contains("保存时出错", Harness.Answer(() => Harness.Click(pForm, "tspSave"), Harness.Dismiss));
                 pGrid.Cell(3, 6).Text = "2026-11";
                 pGrid.Cell(pRow, 3).Text = "12";
                 pGrid.Cell(pRow, 7).Text = "8.5";
@@ -28,6 +30,23 @@ namespace ProduceStatistic.Tests
                 Assert.Equal(new[] { "1201运输巷|一采区|掘进一队|13|8.5|26|无事故|备注一", "1202回风巷|一采区|掘进二队|0|0|0||", "2101切眼|二采区|掘进三队|0|0|0||" },
                     Harness.Query("Select WorkPlace,WorkstcnName,DugTeamName,DugTeamPersonNum,CrossArea,ProduceDay,WorkSecurity,Remark From SDKGDMQDugTeamWorkStat Where DateTime='2026-11' Order By WorkPlace"));
             });
+        }
+
+        [Fact]
+        public void ADatabaseErrorOnOpeningIsShown()
+        {
+            Harness.ResetDatabase();
+            Harness.Execute("Alter Table B_DugTeam Rename To DugTeamAway");
+            try
+            {
+                string pMessage = null;
+                Harness.Run(() => pMessage = Harness.Answer(() => Harness.Click(Harness.ShowMain(), "tspItemExcMapPlane"), Harness.Dismiss));
+                Assert.Contains("初始化报表时出错", pMessage);
+            }
+            finally
+            {
+                Harness.Execute("Alter Table DugTeamAway Rename To B_DugTeam");
+            }
         }
     }
 }

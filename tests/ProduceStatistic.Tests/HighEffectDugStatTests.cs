@@ -1,4 +1,5 @@
 using System.Linq;
+using IXVOTEC.MSRP.ExcManange.ProduceStatistic;
 using Xunit;
 
 namespace ProduceStatistic.Tests
@@ -15,6 +16,8 @@ namespace ProduceStatistic.Tests
                 var pGrid = Harness.Grid(pForm);
                 Assert.Equal(new[] { "掘进一队|1201运输巷", "掘进三队|2101切眼", "掘进二队|1202回风巷" },
                     Enumerable.Range(5, 3).Select(i => pGrid.Cell(i, 1).Text + "|" + pGrid.Cell(i, 2).Text));
+                pGrid.Cell(3, 6).Text = "十一月";
+                Assert.Contains("保存时出错", Harness.Answer(() => Harness.Click(pForm, "tspSave"), Harness.Dismiss));
                 pGrid.Cell(3, 6).Text = "2026-11";
                 pGrid.Cell(5, 3).Text = "120";
                 pGrid.Cell(5, 12).Text = "85m";
@@ -31,6 +34,24 @@ namespace ProduceStatistic.Tests
                 Harness.Answer(() => Harness.Click(pForm, "tspOpen"), DugFaceTeamStatTests.OpenFirstSheet);
                 Assert.Equal("120", pGrid.Cell(5, 3).Text);
             });
+        }
+
+        [Fact]
+        public void AReportSavedTwiceStaysOneRow()
+        {
+            Harness.ResetDatabase(false);
+            string pMessage = null;
+            Harness.Run(() => pMessage = Harness.Answer(() =>
+            {
+                HighEffectDugStatReport pReport = new HighEffectDugStatReport();
+                pReport.ReportCode = "HEDS2026-11";
+                pReport.ReportContent = new byte[] { 1, 2, 3 };
+                Assert.True(pReport.SaveToDB());
+                pReport.TablePerson = "赵六";
+                Assert.True(pReport.SaveToDB());
+            }, Harness.Dismiss));
+            Assert.Null(pMessage);
+            Assert.Equal(new[] { "HEDS2026-11|赵六" }, Harness.Query("Select ReportCode,TablePerson From HighEffectDugStatReport"));
         }
     }
 }

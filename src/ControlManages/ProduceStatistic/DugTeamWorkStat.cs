@@ -318,6 +318,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         SqlCommand RoleInsertSqlCommand = new SqlCommand(strSql_Insert, RoleSqlConn);
                         AddParameters(RoleInsertSqlCommand);
                         Result = RoleInsertSqlCommand.ExecuteNonQuery();
+                        m_IsNew = false;
                     }
                     else //执行更新
                     {

@@ -72,8 +72,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     this.grdPropRepare.Cell(1, 1).SetFocus();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(@"初始化报表时出错：" + ex.Message, @"打开报表", MessageBoxButtons.OK);
             }
         }
 
@@ -326,8 +327,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 return coalFace;
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(@"读取回采工作面数据时出错：" + ex.Message, @"读取数据出错", MessageBoxButtons.OK);
                 return null;
             }
         }
@@ -386,8 +388,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 return newWorkSectionFace;
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(@"读取新采区数据时出错：" + ex.Message, @"读取数据出错", MessageBoxButtons.OK);
                 return null;
             }
         }
@@ -409,8 +412,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     this.grdPropRepare.ExportToExcel(fileName, false, false);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(@"导出Excel文件时出错：" + ex.Message, @"导出出错", MessageBoxButtons.OK);
             }
         }
 
@@ -483,7 +487,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 string fileText = year + @"-" + dt;
                 this.m_SaveDateTime = fileText;
                 month = Convert.ToInt32(dt);
-                blGo = this.CheckFirstTable();
+                blGo = this.CheckFirstTable() && this.CheckAllTable();
                 if (blGo == true)
                 {
                     int rowCount = 0;
@@ -555,7 +559,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         cps.MeetRemark = this.grdPropRepare.Cell(j, 21).Text;
                         cps.DateTime = this.m_SaveDateTime;
                         cps.ReportCode = this.m_StatReportCodeStartLabel + this.m_SaveDateTime;
-                        cps.SaveToDB();
+                        if (!cps.SaveToDB())
+                        {
+                            MessageBox.Show(@"保存" + cFName + @"的数据时出错！", @"保存出错", MessageBoxButtons.OK);
+                            return;
+                        }
                     }
                 }
                 else
@@ -593,7 +601,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     nws.MonthHead = rowCount;
                     nws.StartWork = this.grdPropRepare.Cell(j, 20).Text;
                     nws.Remark = this.grdPropRepare.Cell(j, 21).Text;
-                    nws.SaveToDB();
+                    if (!nws.SaveToDB())
+                    {
+                        MessageBox.Show(@"保存" + wsName + @"的数据时出错！", @"保存出错", MessageBoxButtons.OK);
+                        return;
+                    }
                 }
                 blGo = this.CheckAllTable();
                 if (blGo == true)
@@ -621,6 +633,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     string saveFileName = this.m_SaveFileName + this.m_SaveDateTime + ".xml";
                     string saveFileFullName = AppDomain.CurrentDomain.BaseDirectory + @"SaveWorkStat\" + saveFileName;
                     bool bl = this.grdPropRepare.ExportToXML(saveFileFullName);
+                    if (!bl)
+                    {
+                        MessageBox.Show(@"保存文件" + saveFileName + @"时出错！", @"保存出错", MessageBoxButtons.OK);
+                        return;
+                    }
                     byte[] fileContent = FileAndBoldConvert.FileToBlod(saveFileFullName);
                     cpps.ReportContent = fileContent;
                     cpps.FileName = saveFileName;
@@ -648,11 +665,15 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     strResult = this.grdPropRepare.Cell(this.m_NextIndex, 13).Text;
                     double.TryParse(strResult, out dResult);
                     cpps.TotalDugCoal = Convert.ToSingle(dResult);
-                    cpps.SaveToDB();
+                    if (!cpps.SaveToDB())
+                    {
+                        MessageBox.Show(@"保存统计报表时出错！", @"保存出错", MessageBoxButtons.OK);
+                    }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(@"保存时出错：" + ex.Message, @"保存出错", MessageBoxButtons.OK);
             }
         }
 
@@ -1231,6 +1252,10 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     if (FileAndBoldConvert.BlodToFile(openHEffectDug.FileContent, filePath))
                     {
                         bool blLoadFile = this.grdPropRepare.LoadFromXML(filePath);
+                        if (!blLoadFile)
+                        {
+                            MessageBox.Show("打开文件出错！", "打开文件", MessageBoxButtons.OK);
+                        }
                         this.m_SaveDateTime = openHEffectDug.Year + @"-" + openHEffectDug.Month;
                     }
                     else
@@ -1238,9 +1263,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         MessageBox.Show("打开文件出错！", "打开文件", MessageBoxButtons.OK);
                     }
                 }
+                openHEffectDug.Dispose();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("打开文件出错：" + ex.Message, "打开文件", MessageBoxButtons.OK);
             }
         }
 

@@ -78,9 +78,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 grdDugForecast.Cell(1, 1).SetFocus();
             }
-            catch (Exception)
+            catch (Exception pE)
             {
-
+                MessageBox.Show("初始化报表时出错：" + pE.Message, "打开报表", MessageBoxButtons.OK);
             }
         }
 
@@ -124,8 +124,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 return tAllData;
             }
-            catch (Exception)
+            catch (Exception pE)
             {
+                MessageBox.Show("读取掘进工作面数据时出错：" + pE.Message, "读取数据出错", MessageBoxButtons.OK);
                 return null;
             }
         }
@@ -162,8 +163,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 return tWkSctnList;
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show("读取掘进工作面数据时出错：" + pE.Message, "读取数据出错", MessageBoxButtons.OK);
                 return new ArrayList();
             }
         }
@@ -176,6 +178,13 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             try
             {
                 int tNewI = m_StartRowIndex;
+                // 先按工作面的个数设好行数，再填写
+                int tFaceCount = 0;
+                foreach (ArrayList tFaces in pAllData.Values)
+                {
+                    tFaceCount += tFaces.Count;
+                }
+                grdDugForecast.Rows = tFaceCount + m_StartRowIndex + 3;
                 for (int i = 0; i < pAllData.Count; i++)
                 {
                     string tWkSctnName = pAllData.Keys[i].ToString();
@@ -295,9 +304,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     grdDugForecast.ExportToExcel(tFileName, false, false);
                 }
             }
-            catch
+            catch (Exception pE)
             {
-
+                MessageBox.Show("导出Excel文件时出错：" + pE.Message, "导出出错", MessageBoxButtons.OK);
             }
         }
         /*tspPreview_Click*/
@@ -349,6 +358,13 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     if (CommonLib.FileAndBoldConvert.BlodToFile(tOpenFileFrm.FileContent, tFileName))
                     {
                         bool tBoolV = grdDugForecast.LoadFromXML(tFileName);
+                        if (!tBoolV)
+                        {
+                            MessageBox.Show("打开文件时出错！", "打开文件", MessageBoxButtons.OK);
+                        }
+                        // 报表的行数随打开的表而定
+                        m_AllFaceRows = grdDugForecast.Rows - m_StartRowIndex - 3;
+                        m_LastRows = m_StartRowIndex + m_AllFaceRows;
                         // 年、月、制表时间
                         m_SaveDateTime = tOpenFileFrm.Year.ToString() + "-" + tOpenFileFrm.Month.ToString();
                     }
@@ -357,10 +373,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         MessageBox.Show("打开文件时出错！", "打开文件", MessageBoxButtons.OK);
                     }
                 }
+                tOpenFileFrm.Dispose();
             }
-            catch
+            catch (Exception pE)
             {
-
+                MessageBox.Show("打开文件时出错：" + pE.Message, "打开文件", MessageBoxButtons.OK);
             }
         }
         /*tspSave_Click*/
@@ -401,7 +418,16 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         tForecast.WorkPlace = grdDugForecast.Cell(i, 3).Text;
                         // 存入数据库
                         bool tBoolV = tForecast.SaveToDB();
+                        if (!tBoolV)
+                        {
+                            MessageBox.Show("保存" + tWorkPlace + "的数据时出错！", "保存出错", MessageBoxButtons.OK);
+                            return;
+                        }
                     }
+                }
+                else
+                {
+                    return;
                 }
                 // 存入报表
                 string tStatReportCode = m_StatReportCodeStartLabel + m_SaveDateTime;
@@ -422,14 +448,23 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 string tShortFileName = m_SaveFileName + m_SaveDateTime + ".xml";
                 string tFileName = AppDomain.CurrentDomain.BaseDirectory + "SaveWorkStat\\" + tShortFileName;
                 bool tBoolVxx = grdDugForecast.ExportToXML(tFileName);
+                if (!tBoolVxx)
+                {
+                    MessageBox.Show("保存文件" + tShortFileName + "时出错！", "保存出错", MessageBoxButtons.OK);
+                    return;
+                }
                 tProduceStorgetyReport.FileName = tShortFileName;
                 byte[] tContent = FileAndBoldConvert.FileToBlod(tFileName);
                 tProduceStorgetyReport.ReportContent = tContent;
                 bool tBoolVx = tProduceStorgetyReport.SaveToDB();
+                if (!tBoolVx)
+                {
+                    MessageBox.Show("保存统计报表时出错！", "保存出错", MessageBoxButtons.OK);
+                }
             }
-            catch
+            catch (Exception pE)
             {
-
+                MessageBox.Show("保存时出错：" + pE.Message, "保存出错", MessageBoxButtons.OK);
             }
         }
         private bool CheckData()

@@ -117,6 +117,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         m_SqlCommand.Parameters.Add("@ReportContent", SqlDbType.Image);
                         m_SqlCommand.Parameters["@ReportContent"].Value = m_ReportContent;
                         m_Result = m_SqlCommand.ExecuteNonQuery();
+                        m_IsNew = false;
 
                     }
                     else
@@ -128,7 +129,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         m_Result = m_SqlCommand.ExecuteNonQuery();
                     }
                     m_sqlCon.Close();
-                    if (m_Result != -1) { return true; }
+                    if (m_Result > 0) { return true; }
                     else { return false; }
                 }
 

@@ -78,8 +78,10 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 grdDugFaceTeam.Cell(1, 1).SetFocus();
             }
-            catch
-            { }
+            catch (Exception pE)
+            {
+                MessageBox.Show(@"初始化报表时出错：" + pE.Message, @"打开报表", MessageBoxButtons.OK);
+            }
         }
         /// <summary>
         /// 初始化界面数据
@@ -94,6 +96,13 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 {
                     if (pAllData.Count != 0)
                     {
+                        //先按工作面的个数设好行数，再填写
+                        int pFaceCount = 0;
+                        foreach (ArrayList pFaces in pAllData.Values)
+                        {
+                            pFaceCount += pFaces.Count;
+                        }
+                        grdDugFaceTeam.Rows = pFaceCount + m_StartRowIndex + 2;
                         for (int i = 0; i < pAllData.Count; i++)
                         {
                             string pKey = pAllData.Keys[i].ToString();
@@ -201,8 +210,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 return pSortList;
             }
-            catch (Exception)
+            catch (Exception pE)
             {
+                MessageBox.Show(@"读取掘进工作面数据时出错：" + pE.Message, @"读取数据出错", MessageBoxButtons.OK);
                 return null;
             }
         }
@@ -238,8 +248,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 return pArrayList;
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"读取掘进工作面数据时出错：" + pE.Message, @"读取数据出错", MessageBoxButtons.OK);
                 return new ArrayList();
             }
         }
@@ -298,8 +309,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     grdDugFaceTeam.ExportToExcel(pSaveExcelPath, false, false);
                 }
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"导出Excel文件时出错：" + pE.Message, @"导出出错", MessageBoxButtons.OK);
             }
         }
 
@@ -376,7 +388,16 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         DugFaceAndTeam.DateTime = m_SaveDateTime;
                         //保存数据
                         bool pSing = DugFaceAndTeam.SaveToDB();
+                        if (!pSing)
+                        {
+                            MessageBox.Show(@"保存" + pStatPlace + @"的数据时出错！", @"保存出错", MessageBoxButtons.OK);
+                            return;
+                        }
                     }
+                }
+                else
+                {
+                    return;
                 }
                 m_SaveWorkStatFile = m_SaveFileName + m_SaveDateTime + ".xml";
                 string pReportCode = m_StatReportCodeStartLabel + m_SaveDateTime;
@@ -396,14 +417,24 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 string pPath = System.AppDomain.CurrentDomain.BaseDirectory +
                   @"SaveWorkStat\" + pFileName;
                 bool Bingo = grdDugFaceTeam.ExportToXML(pPath);
+                if (!Bingo)
+                {
+                    MessageBox.Show(@"保存文件" + pFileName + @"时出错！", @"保存出错", MessageBoxButtons.OK);
+                    return;
+                }
                 byte[] pValue = FileAndBoldConvert.FileToBlod(pPath);
                 pDugFaceAndTeamStatReport.ReportContent = pValue;
                 pDugFaceAndTeamStatReport.FileName=pFileName;
 
                 bool pIsSucceed = pDugFaceAndTeamStatReport.SaveToDB();
+                if (!pIsSucceed)
+                {
+                    MessageBox.Show(@"保存统计报表时出错！", @"保存出错", MessageBoxButtons.OK);
+                }
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"保存时出错：" + pE.Message, @"保存出错", MessageBoxButtons.OK);
             }
         }
         /// <summary>
@@ -519,6 +550,13 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     if (FileAndBoldConvert.BlodToFile(frm.FileContent, pSaveWorkStatFile))
                     {
                         bool pSingn = grdDugFaceTeam.LoadFromXML(pSaveWorkStatFile);
+                        if (!pSingn)
+                        {
+                            MessageBox.Show(@"打开文件出错！", @"打开文件", MessageBoxButtons.OK);
+                        }
+                        //报表的行数随打开的表而定
+                        m_AllFaceRows = grdDugFaceTeam.Rows - m_StartRowIndex - 2;
+                        m_LastRows = m_StartRowIndex + m_AllFaceRows;
                         m_SaveDateTime = frm.Year.ToString() + @"-" + frm.Month.ToString();
                     }
                     else
@@ -526,9 +564,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         MessageBox.Show(@"打开文件出错！", @"打开文件", MessageBoxButtons.OK);
                     }
                 }
+                frm.Dispose();
             }
-            catch
+            catch (Exception pE)
             {
+                MessageBox.Show(@"打开文件出错：" + pE.Message, @"打开文件", MessageBoxButtons.OK);
             }
         }
 

@@ -125,6 +125,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     if (this.m_IsNew)
                     {
                         num = this.AddParameters(new SqlCommand(cmdText, connection)).ExecuteNonQuery();
+                        this.m_IsNew = false;
                     }
                     else
                     {

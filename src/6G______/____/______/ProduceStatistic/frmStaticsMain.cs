@@ -118,6 +118,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             try
             {
                 frmDugSafetyForecast forecast = new frmDugSafetyForecast();
+                forecast.MdiParent = this;
                 forecast.WindowState = FormWindowState.Maximized;
                 forecast.Show();
             }
@@ -131,6 +132,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             try
             {
                 frmDugFaceTeamStat stat = new frmDugFaceTeamStat();
+                stat.MdiParent = this;
                 stat.WindowState = FormWindowState.Maximized;
                 stat.Show();
             }
@@ -155,6 +157,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             try
             {
                 frmDugTeamWorkStat stat = new frmDugTeamWorkStat();
+                stat.MdiParent = this;
                 stat.WindowState = FormWindowState.Maximized;
                 stat.Show();
             }
@@ -168,6 +171,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             try
             {
                 frmHighEffectDugStat stat = new frmHighEffectDugStat();
+                stat.MdiParent = this;
                 stat.WindowState = FormWindowState.Maximized;
                 stat.Show();
             }
@@ -181,6 +185,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             try
             {
                 frmCoalProductionPrepareStat stat = new frmCoalProductionPrepareStat();
+                stat.MdiParent = this;
                 stat.WindowState = FormWindowState.Maximized;
                 stat.Show();
             }
