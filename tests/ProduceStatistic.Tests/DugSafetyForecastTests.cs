@@ -89,15 +89,7 @@ namespace ProduceStatistic.Tests
                 Assert.Empty(Harness.Query("Select ReportCode From 产量统计_高产高效掘进队报表"));
 
                 pGrid.Cell(9, 3).Text = "1202回风巷";
-                Harness.Execute("Alter Table SDKGDMQSaftyForecast Rename To SaftyForecastAway");
-                try
-                {
-                    Assert.Contains("保存1201运输巷的数据时出错！", Harness.Answer(() => Harness.Click(pForm, "tspSave"), Harness.Dismiss));
-                }
-                finally
-                {
-                    Harness.Execute("Alter Table SaftyForecastAway Rename To SDKGDMQSaftyForecast");
-                }
+                Assert.Contains("保存1201运输巷的数据时出错！", Harness.WithoutTable("SDKGDMQSaftyForecast", () => Harness.Click(pForm, "tspSave")));
                 Assert.Empty(Harness.Query("Select ReportCode From 产量统计_高产高效掘进队报表"));
             });
         }

@@ -36,17 +36,9 @@ namespace ProduceStatistic.Tests
         public void ADatabaseErrorOnOpeningIsShown()
         {
             Harness.ResetDatabase();
-            Harness.Execute("Alter Table B_DugTeam Rename To DugTeamAway");
-            try
-            {
-                string pMessage = null;
-                Harness.Run(() => pMessage = Harness.Answer(() => Harness.Click(Harness.ShowMain(), "tspItemExcMapPlane"), Harness.Dismiss));
-                Assert.Contains("初始化报表时出错", pMessage);
-            }
-            finally
-            {
-                Harness.Execute("Alter Table DugTeamAway Rename To B_DugTeam");
-            }
+            string pMessage = null;
+            Harness.Run(() => pMessage = Harness.WithoutTable("B_DugTeam", () => Harness.Click(Harness.ShowMain(), "tspItemExcMapPlane")));
+            Assert.Contains("初始化报表时出错", pMessage);
         }
     }
 }

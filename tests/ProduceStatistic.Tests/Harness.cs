@@ -202,6 +202,22 @@ namespace ProduceStatistic.Tests
         }
 
         /// <summary>
+        /// 做 pAction 时表 pTable 不在库中（如数据库出错），做完放回；返回它打开的消息框的标题与文本
+        /// </summary>
+        public static string WithoutTable(string pTable, Action pAction)
+        {
+            Execute("Alter Table " + pTable + " Rename To " + pTable + "_Away");
+            try
+            {
+                return Answer(pAction, Dismiss);
+            }
+            finally
+            {
+                Execute("Alter Table " + pTable + "_Away Rename To " + pTable);
+            }
+        }
+
+        /// <summary>
         /// 关掉消息框
         /// </summary>
         public static void Dismiss(Form pDialog)
