@@ -40,7 +40,6 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             InitializeComponent();
         }
 
-        /*frmDugSafetyForecast*/
         private void frmDugSafetyForecast_Load(object sender, EventArgs e)
         {
             try
@@ -50,13 +49,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 {
                     grdDugForecast.LoadFromXML(m_WorkStatFile);
                     DateTime tNow = DateTime.Now;
-                    int tMonth = tNow.Month;
-                    int tYear = tNow.Year;
                     m_DateTime = tNow.ToString(m_DateTimeFormat);
                     SortedList<string, ArrayList> tAllData = GetDugFaceData();
                     // 初始化
                     InitFormUI(tAllData);
-                    for (int i = 8; i < m_LastRows; i++)
+                    for (int i = m_StartRowIndex; i < m_LastRows; i++)
                     {
                         grdDugForecast.Cell(i, 4).CellType = FlexCell.CellTypeEnum.ComboBox;
                         grdDugForecast.Cell(i, 5).CellType = FlexCell.CellTypeEnum.ComboBox;
@@ -223,7 +220,6 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
 
             }
         }
-        /*grdDugForecast_ComboDropDown*/
         private void grdDugForecast_ComboDropDown(object Sender, FlexCell.Grid.ComboDropDownEventArgs e)
         {
             try
@@ -243,7 +239,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 if (pCol == 4)
                 {
                     FlexCell.ComboBox tComboBox = grdDugForecast.ComboBox(0);
-                    if (pRow >= 8 && pRow < m_LastRows)
+                    if (pRow >= m_StartRowIndex && pRow < m_LastRows)
                     {
                         tComboBox.Items.Clear();
 
@@ -262,7 +258,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 if (pCol == 5)
                 {
                     FlexCell.ComboBox tComboBox = grdDugForecast.ComboBox(0);
-                    if (pRow >= 8 && pRow < m_LastRows)
+                    if (pRow >= m_StartRowIndex && pRow < m_LastRows)
                     {
                         tComboBox.Items.Clear();
                         tComboBox.Items.Add("改棚措施");
@@ -291,7 +287,6 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 return false;
             }
         }
-        /*tspExportExcel_Click*/
         private void tspExportExcel_Click(object sender, EventArgs e)
         {
             try
@@ -309,7 +304,6 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 MessageBox.Show("导出Excel文件时出错：" + pE.Message, "导出出错", MessageBoxButtons.OK);
             }
         }
-        /*tspPreview_Click*/
         private void tspPreview_Click(object sender, EventArgs e)
         {
             try
@@ -321,7 +315,6 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
 
             }
         }
-        /*tspPrint_Click*/
         private void tspPrint_Click(object sender, EventArgs e)
         {
             try
@@ -333,7 +326,6 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
 
             }
         }
-        /*tspExit_Click*/
         private void tspExit_Click(object sender, EventArgs e)
         {
             try
@@ -345,7 +337,6 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
 
             }
         }
-        /*tspOpen_Click*/
         private void tspOpen_Click(object sender, EventArgs e)
         {
             try
@@ -357,8 +348,8 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     string tFileName = AppDomain.CurrentDomain.BaseDirectory + "SaveWorkStat\\" + tOpenFileFrm.FileNameAll;
                     if (CommonLib.FileAndBoldConvert.BlodToFile(tOpenFileFrm.FileContent, tFileName))
                     {
-                        bool tBoolV = grdDugForecast.LoadFromXML(tFileName);
-                        if (!tBoolV)
+                        bool tLoaded = grdDugForecast.LoadFromXML(tFileName);
+                        if (!tLoaded)
                         {
                             MessageBox.Show("打开文件时出错！", "打开文件", MessageBoxButtons.OK);
                         }
@@ -380,7 +371,6 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 MessageBox.Show("打开文件时出错：" + pE.Message, "打开文件", MessageBoxButtons.OK);
             }
         }
-        /*tspSave_Click*/
         private void tspSave_Click(object sender, EventArgs e)
         {
             try
@@ -417,8 +407,8 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         tForecast.WkSctnName = tWkSctnName;
                         tForecast.WorkPlace = grdDugForecast.Cell(i, 3).Text;
                         // 存入数据库
-                        bool tBoolV = tForecast.SaveToDB();
-                        if (!tBoolV)
+                        bool tSaved = tForecast.SaveToDB();
+                        if (!tSaved)
                         {
                             MessageBox.Show("保存" + tWorkPlace + "的数据时出错！", "保存出错", MessageBoxButtons.OK);
                             return;
@@ -431,33 +421,33 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 // 存入报表
                 string tStatReportCode = m_StatReportCodeStartLabel + m_SaveDateTime;
-                DugFaceSaftyForecastReport tProduceStorgetyReport;
+                DugFaceSaftyForecastReport tForecastReport;
                 if (CheckStatReportIsExsit(tStatReportCode))
                 {
-                    tProduceStorgetyReport = new DugFaceSaftyForecastReport(tStatReportCode);
+                    tForecastReport = new DugFaceSaftyForecastReport(tStatReportCode);
                 }
                 else
                 {
-                    tProduceStorgetyReport = new DugFaceSaftyForecastReport();
+                    tForecastReport = new DugFaceSaftyForecastReport();
                 }
-                tProduceStorgetyReport.ReportCode = tStatReportCode;
-                tProduceStorgetyReport.Year = tDateTime.Year;
-                tProduceStorgetyReport.Month = tDateTime.Month;
-                tProduceStorgetyReport.TableDateTime = m_SaveDateTime;
-                tProduceStorgetyReport.TablePerson = grdDugForecast.Cell(m_LastRows + 2, 2).Text;
+                tForecastReport.ReportCode = tStatReportCode;
+                tForecastReport.Year = tDateTime.Year;
+                tForecastReport.Month = tDateTime.Month;
+                tForecastReport.TableDateTime = m_SaveDateTime;
+                tForecastReport.TablePerson = grdDugForecast.Cell(m_LastRows + 2, 2).Text;
                 string tShortFileName = m_SaveFileName + m_SaveDateTime + ".xml";
                 string tFileName = AppDomain.CurrentDomain.BaseDirectory + "SaveWorkStat\\" + tShortFileName;
-                bool tBoolVxx = grdDugForecast.ExportToXML(tFileName);
-                if (!tBoolVxx)
+                bool tExported = grdDugForecast.ExportToXML(tFileName);
+                if (!tExported)
                 {
                     MessageBox.Show("保存文件" + tShortFileName + "时出错！", "保存出错", MessageBoxButtons.OK);
                     return;
                 }
-                tProduceStorgetyReport.FileName = tShortFileName;
+                tForecastReport.FileName = tShortFileName;
                 byte[] tContent = FileAndBoldConvert.FileToBlod(tFileName);
-                tProduceStorgetyReport.ReportContent = tContent;
-                bool tBoolVx = tProduceStorgetyReport.SaveToDB();
-                if (!tBoolVx)
+                tForecastReport.ReportContent = tContent;
+                bool tReportSaved = tForecastReport.SaveToDB();
+                if (!tReportSaved)
                 {
                     MessageBox.Show("保存统计报表时出错！", "保存出错", MessageBoxButtons.OK);
                 }
@@ -579,9 +569,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 else
                 {
-                    int i = m_StartRowIndex;
-                    int j = m_LastRows - 1;
-                    MessageBox.Show("只能在行号为" + i.ToString() + "与行号为" + j.ToString() + "之间添加行", "添加行！", MessageBoxButtons.OK);
+                    MessageBox.Show("只能在行号为" + m_StartRowIndex.ToString() + "与行号为" + (m_LastRows - 1).ToString() + "之间添加行", "添加行！", MessageBoxButtons.OK);
                 }
             }
             catch
@@ -609,9 +597,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 else
                 {
-                    int i = m_StartRowIndex;
-                    int j = m_LastRows - 1;
-                    MessageBox.Show("只能在行号为" + i.ToString() + "与行号为" + j.ToString() + "之间删除行", "删除行！", MessageBoxButtons.OK);
+                    MessageBox.Show("只能在行号为" + m_StartRowIndex.ToString() + "与行号为" + (m_LastRows - 1).ToString() + "之间删除行", "删除行！", MessageBoxButtons.OK);
                 }
             }
             catch
@@ -629,9 +615,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 else
                 {
-                    int i = m_StartRowIndex;
-                    int j = m_LastRows - 1;
-                    MessageBox.Show("只能在行号为" + i.ToString() + "与行号为" + j.ToString() + "之间合并单元格", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show("只能在行号为" + m_StartRowIndex.ToString() + "与行号为" + (m_LastRows - 1).ToString() + "之间合并单元格", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
             catch
@@ -649,9 +633,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 }
                 else
                 {
-                    int i = m_StartRowIndex;
-                    int j = m_LastRows - 1;
-                    MessageBox.Show("只能在行号为" + i.ToString() + "与行号为" + j.ToString() + "之间取消合并单元格", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show("只能在行号为" + m_StartRowIndex.ToString() + "与行号为" + (m_LastRows - 1).ToString() + "之间取消合并单元格", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
             catch
