@@ -51,21 +51,20 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     this.grdPropRepare.LoadFromXML(this.m_WorkStatFile);
                     DateTime date = DateTime.Now;
                     int month = date.Month;
-                    int year = date.Year;
                     this.grdPropRepare.Range(3, 3, 3, 5).Merge();
                     this.grdPropRepare.Cell(3, 3).Text = @"请输入统计月份：";
                     this.grdPropRepare.Cell(3, 3).Alignment = FlexCell.AlignmentEnum.CenterCenter;
-                    string fileText = this.grdPropRepare.Cell(1, 1).Text;
-                    char[] cs = fileText.ToCharArray();
-                    string fileTex = string.Empty;
-                    for (int i = 2; i < cs.GetLength(0); i++)
+                    string titleText = this.grdPropRepare.Cell(1, 1).Text;
+                    char[] titleChars = titleText.ToCharArray();
+                    string monthTitle = string.Empty;
+                    for (int i = 2; i < titleChars.GetLength(0); i++)
                     {
-                        fileTex += cs[i];
+                        monthTitle += titleChars[i];
                     }
-                    fileTex = month + fileTex;
+                    monthTitle = month + monthTitle;
 
                     this.m_DateTime = date.ToString(this.m_DateTimeFormat);
-                    this.grdPropRepare.Cell(1, 1).Text = fileTex;
+                    this.grdPropRepare.Cell(1, 1).Text = monthTitle;
                     ArrayList list = this.GetWorkingCoalFaceList();
                     ArrayList newList = this.GetNewWorkingCoalFaceList();
                     this.InitFormUI(list, newList);
@@ -164,20 +163,20 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 16).Alignment = FlexCell.AlignmentEnum.CenterCenter;
 
                         this.grdPropRepare.Range(this.m_NextStartIndex + 1, 18, this.m_NextStartIndex + 1, 19).Merge();
-                        this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 18).Text = @"本月进尺"; ;
+                        this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 18).Text = @"本月进尺";
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 18).Alignment = FlexCell.AlignmentEnum.CenterCenter;
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 2, 18).Text = @"进尺";
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 2, 18).Alignment = FlexCell.AlignmentEnum.CenterCenter;
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 2, 19).Text = @"头数";
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 2, 19).Alignment = FlexCell.AlignmentEnum.CenterCenter;
 
-                        this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 20).Text = @"时间"; ;
+                        this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 20).Text = @"时间";
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 20).Alignment = FlexCell.AlignmentEnum.CenterCenter;
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 2, 20).Text = @"开工投产";
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 2, 20).Alignment = FlexCell.AlignmentEnum.CenterCenter;
 
                         this.grdPropRepare.Range(this.m_NextStartIndex + 1, 21, this.m_NextStartIndex + 2, 21).Merge();
-                        this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 21).Text = @"备注"; ;
+                        this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 21).Text = @"备注";
                         this.grdPropRepare.Cell(this.m_NextStartIndex + 1, 21).Alignment = FlexCell.AlignmentEnum.CenterCenter;
 
                         index = this.m_StartRowIndex + this.m_AllFaceRows + 3 + 1; /// 表头 + 全矿 + 合计 + 新采区
@@ -305,9 +304,9 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     for (int i = 0; i < arlCoalFaceInfo.Count; i++)
                     {
                         ListViewItem item = (ListViewItem)arlCoalFaceInfo[i];
-                        string cFName = item.SubItems[0].Text.ToString();
-                        string excMtd = item.SubItems[1].Text.ToString();
-                        string cFID = item.SubItems[2].Text.ToString();
+                        string cFName = item.SubItems[0].Text;
+                        string excMtd = item.SubItems[1].Text;
+                        string cFID = item.SubItems[2].Text;
                         string selectParameter = "Select CoalFaceID From " + coalFaceParameterLayerName + " Where CoalFaceID=@CoalFaceID";
                         using (SqlConnection con = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                         {
@@ -368,8 +367,8 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     for (int i = 0; i < arlCoalFaceInfo.Count; i++)
                     {
                         ListViewItem item = (ListViewItem)arlCoalFaceInfo[i];
-                        string cFName = item.SubItems[0].Text.ToString();
-                        string cFID = item.SubItems[1].Text.ToString();
+                        string cFName = item.SubItems[0].Text;
+                        string cFID = item.SubItems[1].Text;
                         string selectParameter = "Select CoalFaceID From " + coalFaceParameterLayerName + " Where CoalFaceID=@CoalFaceID";
                         using (SqlConnection con = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                         {
@@ -484,13 +483,11 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 {
                     return;
                 }
-                string fileText = year + @"-" + dt;
-                this.m_SaveDateTime = fileText;
+                this.m_SaveDateTime = year + @"-" + dt;
                 month = Convert.ToInt32(dt);
                 blGo = this.CheckFirstTable() && this.CheckAllTable();
                 if (blGo == true)
                 {
-                    int rowCount = 0;
                     double rowResult = 0.0;
                     string rowString = string.Empty;
                     int rows = this.m_StartRowIndex + this.m_AllFaceRows;
@@ -627,13 +624,12 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     cpps.Month = month;
                     cpps.ReportCode = reportCode;
                     cpps.TableDateTime = this.m_SaveDateTime;
-                    int totalRows = this.m_NextIndex + this.m_SecondFaceRows + 1;
                     cpps.TablePerson = this.grdPropRepare.Cell(this.grdPropRepare.Rows - 1, 2).Text;
 
                     string saveFileName = this.m_SaveFileName + this.m_SaveDateTime + ".xml";
                     string saveFileFullName = AppDomain.CurrentDomain.BaseDirectory + @"SaveWorkStat\" + saveFileName;
-                    bool bl = this.grdPropRepare.ExportToXML(saveFileFullName);
-                    if (!bl)
+                    bool exported = this.grdPropRepare.ExportToXML(saveFileFullName);
+                    if (!exported)
                     {
                         MessageBox.Show(@"保存文件" + saveFileName + @"时出错！", @"保存出错", MessageBoxButtons.OK);
                         return;
@@ -1215,9 +1211,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         return false;
                     }
                 }
-                if (
-                    this.grdPropRepare.Cell(j, 19)
-                        .Text != string.Empty)
+                if (this.grdPropRepare.Cell(j, 19).Text != string.Empty)
                 {
                     try
                     {
