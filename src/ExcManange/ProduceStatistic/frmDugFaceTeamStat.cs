@@ -52,8 +52,6 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     grdDugFaceTeam.LoadFromXML(m_WorkStatFile);
                     //初始化时间
                     DateTime pValueTime = DateTime.Now;
-                    int pMonth = pValueTime.Month;
-                    int pYear = pValueTime.Year;
                     m_DateTime = pValueTime.ToString(m_DateTimeFormat);
                     //初始化数据
                     SortedList<string, ArrayList> pAllData = GetDugFaceData();
@@ -111,8 +109,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                             {
                                 grdDugFaceTeam.Range(pRows, 1, pRows + pValue.Count - 1, 1).Merge();
                                 grdDugFaceTeam.Range(pRows, 3, pRows + pValue.Count - 1, 3).Merge();
-                                int pIntValue = pValue.Count;
-                                grdDugFaceTeam.Cell(pRows, 3).Text = pIntValue.ToString();
+                                grdDugFaceTeam.Cell(pRows, 3).Text = pValue.Count.ToString();
                             }
                             else if (pValue.Count == 1)
                             {
@@ -125,15 +122,15 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                                     pRows++;
                                 }
                                 ListViewItem pTempItem = (ListViewItem)pValue[j];
-                                string temp = pTempItem.Text;
-                                string temp1 = pTempItem.SubItems[1].Text;
-                                string temp2 = pTempItem.SubItems[2].Text;
-                                string temp3 = pTempItem.SubItems[3].Text;
+                                string pDugFaceName = pTempItem.Text;
+                                string pDugTeamName = pTempItem.SubItems[1].Text;
+                                string pToCoalFaceName = pTempItem.SubItems[2].Text;
+                                string pDugFaceType = pTempItem.SubItems[3].Text;
                                 grdDugFaceTeam.Cell(pRows, 1).Text=pKey;
-                                grdDugFaceTeam.Cell(pRows, 2).Text = temp2;
-                                grdDugFaceTeam.Cell(pRows, 4).Text = temp3;
-                                grdDugFaceTeam.Cell(pRows, 5).Text = temp1;
-                                grdDugFaceTeam.Cell(pRows, 6).Text = temp;
+                                grdDugFaceTeam.Cell(pRows, 2).Text = pToCoalFaceName;
+                                grdDugFaceTeam.Cell(pRows, 4).Text = pDugFaceType;
+                                grdDugFaceTeam.Cell(pRows, 5).Text = pDugTeamName;
+                                grdDugFaceTeam.Cell(pRows, 6).Text = pDugFaceName;
                                 m_AllFaceRows++;
                             }
                             pRows ++;
@@ -166,14 +163,14 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 if (pWkSctnList.Count != 0)
                 {
                     //获取工作面名称、队长名称、采面类型
-                    string temp = ZipClassName.GetLayerFullName(EnumLayerName.enumW_WKDIRDEF);
-                    string temp1 = ZipClassName.GetLayerFullName(EnumLayerName.enumW_WORKERDEF);
+                    string pDugFaceTable = ZipClassName.GetLayerFullName(EnumLayerName.enumW_WKDIRDEF);
+                    string pDugTeamTable = ZipClassName.GetLayerFullName(EnumLayerName.enumW_WORKERDEF);
                     for (int i = 0; i < pWkSctnList.Count; i++)
                     {
                         ArrayList pArrayList = new ArrayList();
                         string pWkSctnName = pWkSctnList[i].ToString();
                         string sqlCommond = @"Select A.DugFaceName,A.ToWkSctnName,B.DugTeamName,A.ToCoalFaceName,A.DugFaceType  DugFaceType From " +
-                            temp + " As A," + temp1 + " As B Where A.DugTeamID=B.DugTeamID And A.ToWkSctnName=@WkSctnName" +
+                            pDugFaceTable + " As A," + pDugTeamTable + " As B Where A.DugTeamID=B.DugTeamID And A.ToWkSctnName=@WkSctnName" +
                             " Order by A.DugFaceType ASC";
                         using (SqlConnection con = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                         {
@@ -279,14 +276,14 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             {
                 if (pCol == 4)
                 {
-                    FlexCell.ComboBox temp = grdDugFaceTeam.ComboBox(0);
+                    FlexCell.ComboBox pComboBox = grdDugFaceTeam.ComboBox(0);
                     if (pRow >= m_StartRowIndex&&pRow<m_LastRows)
                     {
-                        temp.Items.Clear();
-                        temp.Items.Add("煤巷掘进");
-                        temp.Items.Add("岩巷掘进");
-                        temp.Items.Add("未知");
-                        temp.SelectedIndex = 0;
+                        pComboBox.Items.Clear();
+                        pComboBox.Items.Add("煤巷掘进");
+                        pComboBox.Items.Add("岩巷掘进");
+                        pComboBox.Items.Add("未知");
+                        pComboBox.SelectedIndex = 0;
                     }
                 }
                 return true;
@@ -387,8 +384,8 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                         DugFaceAndTeam.WorkPlace = pStatPlace;
                         DugFaceAndTeam.DateTime = m_SaveDateTime;
                         //保存数据
-                        bool pSing = DugFaceAndTeam.SaveToDB();
-                        if (!pSing)
+                        bool pSaved = DugFaceAndTeam.SaveToDB();
+                        if (!pSaved)
                         {
                             MessageBox.Show(@"保存" + pStatPlace + @"的数据时出错！", @"保存出错", MessageBoxButtons.OK);
                             return;
@@ -416,8 +413,8 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                 string pFileName = m_SaveFileName + m_SaveDateTime + ".xml";
                 string pPath = System.AppDomain.CurrentDomain.BaseDirectory +
                   @"SaveWorkStat\" + pFileName;
-                bool Bingo = grdDugFaceTeam.ExportToXML(pPath);
-                if (!Bingo)
+                bool pExported = grdDugFaceTeam.ExportToXML(pPath);
+                if (!pExported)
                 {
                     MessageBox.Show(@"保存文件" + pFileName + @"时出错！", @"保存出错", MessageBoxButtons.OK);
                     return;
@@ -549,8 +546,8 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                       @"SaveWorkStat\" + frm.FileNameAll;
                     if (FileAndBoldConvert.BlodToFile(frm.FileContent, pSaveWorkStatFile))
                     {
-                        bool pSingn = grdDugFaceTeam.LoadFromXML(pSaveWorkStatFile);
-                        if (!pSingn)
+                        bool pLoaded = grdDugFaceTeam.LoadFromXML(pSaveWorkStatFile);
+                        if (!pLoaded)
                         {
                             MessageBox.Show(@"打开文件出错！", @"打开文件", MessageBoxButtons.OK);
                         }
