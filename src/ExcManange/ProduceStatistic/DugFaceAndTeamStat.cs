@@ -116,24 +116,24 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             try
             {
                 string layerFullName = ZipClassName.GetLayerFullName(EnumLayerName.tunelface);
-                string cmdText = "Insert into " + layerFullName + " (WkSctnName,CoalFaceName,TeamCout,TunType,DugTeamName,WorkPlace,DateTime) Values(@WkSctnName,@CoalFaceName,@TeamCout,@TunType,@DugTeamName,@WorkPlace,@DateTime)";
-                string str3 = "Update " + layerFullName + " Set WkSctnName=@WkSctnName,CoalFaceName=@CoalFaceName,TeamCout=@TeamCout,TunType=@TunType,DugTeamName=@DugTeamName,WorkPlace=@WorkPlace,DateTime=@DateTime Where WorkPlace=@WorkPlace And DateTime=@DateTime";
-                int num = -1;
+                string insertText = "Insert into " + layerFullName + " (WkSctnName,CoalFaceName,TeamCout,TunType,DugTeamName,WorkPlace,DateTime) Values(@WkSctnName,@CoalFaceName,@TeamCout,@TunType,@DugTeamName,@WorkPlace,@DateTime)";
+                string updateText = "Update " + layerFullName + " Set WkSctnName=@WkSctnName,CoalFaceName=@CoalFaceName,TeamCout=@TeamCout,TunType=@TunType,DugTeamName=@DugTeamName,WorkPlace=@WorkPlace,DateTime=@DateTime Where WorkPlace=@WorkPlace And DateTime=@DateTime";
+                int result = -1;
                 using (SqlConnection connection = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
                     connection.Open();
                     if (this.m_IsNew)
                     {
-                        num = this.AddParameters(new SqlCommand(cmdText, connection)).ExecuteNonQuery();
+                        result = this.AddParameters(new SqlCommand(insertText, connection)).ExecuteNonQuery();
                         this.m_IsNew = false;
                     }
                     else
                     {
-                        num = this.AddParameters(new SqlCommand(str3, connection)).ExecuteNonQuery();
+                        result = this.AddParameters(new SqlCommand(updateText, connection)).ExecuteNonQuery();
                     }
                     connection.Close();
                 }
-                return (num == 1);
+                return (result == 1);
             }
             catch
             {

@@ -106,30 +106,30 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
                     + " Set ReportCode=@ReportCode,Year=@Year,Month=@Month,ReportContent=@ReportContent,"
                     + "TablePerson=@TablePerson,TableDateTime=@TableDateTime,"
                     + "FileName=@FileName Where ReportCode=@ReportCode";
-                using (SqlConnection m_sqlCon = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
+                using (SqlConnection sqlCon = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
-                    m_sqlCon.Open();
-                    int m_Result = -1;
+                    sqlCon.Open();
+                    int result = -1;
                     if (m_IsNew)
                     {
-                        SqlCommand m_SqlCommand = new SqlCommand(strInsertString, m_sqlCon);
-                        AddFieldParameters(m_SqlCommand);
-                        m_SqlCommand.Parameters.Add("@ReportContent", SqlDbType.Image);
-                        m_SqlCommand.Parameters["@ReportContent"].Value = m_ReportContent;
-                        m_Result = m_SqlCommand.ExecuteNonQuery();
+                        SqlCommand sqlCommand = new SqlCommand(strInsertString, sqlCon);
+                        AddFieldParameters(sqlCommand);
+                        sqlCommand.Parameters.Add("@ReportContent", SqlDbType.Image);
+                        sqlCommand.Parameters["@ReportContent"].Value = m_ReportContent;
+                        result = sqlCommand.ExecuteNonQuery();
                         m_IsNew = false;
 
                     }
                     else
                     {
-                        SqlCommand m_SqlCommand = new SqlCommand(strUpdateString, m_sqlCon);
-                        AddFieldParameters(m_SqlCommand);
-                        m_SqlCommand.Parameters.Add("@ReportContent", SqlDbType.Image);
-                        m_SqlCommand.Parameters["@ReportContent"].Value = m_ReportContent;
-                        m_Result = m_SqlCommand.ExecuteNonQuery();
+                        SqlCommand sqlCommand = new SqlCommand(strUpdateString, sqlCon);
+                        AddFieldParameters(sqlCommand);
+                        sqlCommand.Parameters.Add("@ReportContent", SqlDbType.Image);
+                        sqlCommand.Parameters["@ReportContent"].Value = m_ReportContent;
+                        result = sqlCommand.ExecuteNonQuery();
                     }
-                    m_sqlCon.Close();
-                    if (m_Result > 0) { return true; }
+                    sqlCon.Close();
+                    if (result > 0) { return true; }
                     else { return false; }
                 }
 
