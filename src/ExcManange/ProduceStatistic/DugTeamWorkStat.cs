@@ -146,7 +146,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         /// <summary>
         /// 队组人数
         /// </summary>
-         int m_DugTeamPersonNum = 0;
+        int m_DugTeamPersonNum = 0;
 
         /// <summary>
         /// 作业地点
@@ -166,7 +166,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         /// <summary>
         /// 断面m2
         /// </summary>
-         double m_CrossArea = 0;
+        double m_CrossArea = 0;
 
         /// <summary>
         /// 支护类型
@@ -186,52 +186,52 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         /// <summary>
         /// 生产工时
         /// </summary>
-         int m_ProduceDay = 0;
+        int m_ProduceDay = 0;
 
         /// <summary>
         /// 平均进度
         /// </summary>
-         double m_AverageHead = 0;
+        double m_AverageHead = 0;
 
         /// <summary>
         /// 月成巷进度
         /// </summary>
-         double m_MonthHead = 0;
+        double m_MonthHead = 0;
 
         /// <summary>
         /// 月掘进总进度
         /// </summary>
-         double m_MonthTotalAdvance = 0;
+        double m_MonthTotalAdvance = 0;
 
         /// <summary>
         /// 月掘煤进度
         /// </summary>
-         double m_MonthCoalAdvace = 0;
+        double m_MonthCoalAdvace = 0;
 
         /// <summary>
         /// 月掘岩进度
         /// </summary>
-         double m_MonthRockAdvace = 0;
+        double m_MonthRockAdvace = 0;
 
         /// <summary>
         /// 半煤岩巷
         /// </summary>
-         double m_MonthHalfAdvace = 0;
+        double m_MonthHalfAdvace = 0;
 
         /// <summary>
         /// 工程质量
         /// </summary>
-         double m_WorkGuality = 0;
+        double m_WorkGuality = 0;
 
         /// <summary>
         /// 文明生产考核分数
         /// </summary>
-         double m_ProduceCivilScore = 0;
+        double m_ProduceCivilScore = 0;
 
         /// <summary>
         /// 标准达标分数
         /// </summary>
-         double m_StandardScore = 0;
+        double m_StandardScore = 0;
 
         /// <summary>
         /// 生产安全
@@ -241,7 +241,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         /// <summary>
         /// 工作效率
         /// </summary>
-         double m_WorkEffect = 0;
+        double m_WorkEffect = 0;
 
         /// <summary>
         /// 工区职工总人数

@@ -37,7 +37,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             set { m_WorkPlace = value; }
         }
 
-         double m_DesignLeght = 0;
+        double m_DesignLeght = 0;
         /// <summary>
         /// 设计长度
         /// </summary>
@@ -47,7 +47,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             set { m_DesignLeght = value; }
         }
 
-         double m_StartRemain = 0;
+        double m_StartRemain = 0;
         /// <summary>
         /// 月初余量
         /// </summary>
@@ -67,7 +67,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             set { m_TunSupType = value; }
         }
 
-         double m_CrossArea = 0;
+        double m_CrossArea = 0;
         /// <summary>
         /// 断面m2
         /// </summary>
@@ -87,7 +87,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             set { m_RockChara = value; }
         }
 
-         double m_Span = 0;
+        double m_Span = 0;
         public double Span
         {
             get { return m_Span; }
@@ -134,7 +134,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             set { m_MonthAdvance = value; }
         }
 
-         double m_MonthTotalAdv = 0;
+        double m_MonthTotalAdv = 0;
         /// <summary>
         /// 月成巷进度
         /// </summary>
@@ -144,7 +144,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             set { m_MonthTotalAdv = value; }
         }
 
-         double m_YearTotalAdv = 0;
+        double m_YearTotalAdv = 0;
         /// <summary>
         /// 年底累计进度
         /// </summary>

@@ -29,7 +29,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         }
 
 
-         float m_AdoptReserves = 0;
+        float m_AdoptReserves = 0;
         /// <summary>
         /// 采用储量
         /// </summary>
@@ -39,7 +39,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             set { m_AdoptReserves = value; }
         }
 
-         float m_MonthAdvance = 0;
+        float m_MonthAdvance = 0;
         /// <summary>
         /// 月度进度
         /// </summary>
@@ -49,7 +49,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             set { m_MonthAdvance = value; }
         }
 
-         int m_MonthHead = 0;
+        int m_MonthHead = 0;
         /// <summary>
         /// 月成巷进度
         /// </summary>

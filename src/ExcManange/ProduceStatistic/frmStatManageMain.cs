@@ -236,7 +236,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
         {
             try
             {
-                 frmDugSafetyForecast _form = new frmDugSafetyForecast();
+                frmDugSafetyForecast _form = new frmDugSafetyForecast();
 
                 if (this.dockPanel1.DocumentStyle == DocumentStyle.SystemMdi)
                 {
