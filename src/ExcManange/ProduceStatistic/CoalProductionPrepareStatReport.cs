@@ -55,7 +55,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             get { return m_TotalCoalFaceCoal; }
             set { m_TotalCoalFaceCoal = value; }
         }
-	  /// <summary>
+        /// <summary>
         /// 开拓掘进工程全年开掘进出煤炭量
         /// </summary>
         public float TotalDugCoal
@@ -63,7 +63,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             get { return m_TotalDugCoal; }
             set { m_TotalDugCoal = value; }
         }
-	  /// <summary>
+        /// <summary>
         /// 当月统计报表中当月采煤量
         /// </summary>
         public float TotalMonthCoal
@@ -71,7 +71,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             get { return m_TotalMonthCoal; }
             set { m_TotalMonthCoal = value; }
         }
-	  /// <summary>
+        /// <summary>
         /// 生产计划中全年煤炭量
         /// </summary>
         public float TotalPlanCoal
@@ -79,7 +79,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             get { return m_TotalPlanCoal; }
             set { m_TotalPlanCoal = value; }
         }
-	  /// <summary>
+        /// <summary>
         /// 采煤面月进出煤炭量
         /// </summary>
         public float MonthCoalFaceCoal
@@ -87,7 +87,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             get { return m_MonthCoalFaceCoal; }
             set { m_MonthCoalFaceCoal = value; }
         }
-	  /// <summary>
+        /// <summary>
         /// 开拓掘进工程月进出煤炭量
         /// </summary>
         public float MonthDugCoal
@@ -95,7 +95,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             get { return m_MonthDugCoal; }
             set { m_MonthDugCoal = value; }
         }
-	  /// <summary>
+        /// <summary>
         /// 统计报表中当月采煤量
         /// </summary>
         public float MonthCoal
@@ -103,7 +103,7 @@ namespace IXVOTEC.MSRP.ExcManange.ProduceStatistic
             get { return m_MonthCoal; }
             set { m_MonthCoal = value; }
         }
-	  /// <summary>
+        /// <summary>
         /// 生产计划中本月煤炭量
         /// </summary>
         public float MonthPlanCoal
